@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using Brimerel.MIP.Platform.Domain;
+using Brimerel.MIP.Reader.Domain;
+
+namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
+{
+    /// <summary>
+    /// Step creator
+    /// </summary>
+    public class DomainStepCreator : Reader.Domain.DomainStepCreator
+    {
+        /// <summary>
+        /// Creates a new instrument specific domain step.
+        /// </summary>
+        /// <param name="protocolStepType">The domain step type.</param>
+        /// <param name="defaultAreaSelection">The default area selection.</param>
+        /// <param name="name">The name of the step.</param>
+        /// <param name="measureGroupSize">The size of the measurement group the step is part of</param>
+        /// <returns>ProtocolStep created based on the predefined types in the <see cref="StepType"/> externsion</returns>
+        public override ProtocolStep CreateProtocolStep(StepType protocolStepType, IEnumerable<WellLocation> defaultAreaSelection, string name = null, int measureGroupSize = 1)
+        {
+            // Every branch below assigns a step or throws, so the null start value never reaches
+            // the caller unless the base class returns null.
+            ProtocolStep newStep = null;
+
+            switch (protocolStepType)
+            {
+                // Each instrument-specific step gets a fresh Guid here, so two calls with the same
+                // name still give distinct steps.
+                case StepType.SHAKE:
+                    newStep = new ShakeStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        ShakeDuration = CommonConst.SHAKE_DURATION_DEFAULT,
+                        ShakeType = ShakeType.CONTINUES,
+                        ShakeEnd = ShakeEndType.STOPP,
+                        OnTime = CommonConst.SHAKE_ON_TIME_DEFAULT,
+                        OffTime = CommonConst.SHAKE_OFF_TIME_DEFAULT,
+                        Frequency = 600,
+                        Force = ShakingForce.MIDDLE
+                    };
+                    break;
+                case StepType.KINETIC_LOOP:
+                    newStep = new KineticLoopStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        LoopCount = 10,
+                        IterationInterval = CommonConst.DEFAULT_KINETIC_INTERVAL,
+                        TotalDuration = CommonConst.GENERAL_STEP_DEFAULT_DURATION,
+                        ShakeFrequency = 600,
+                        ShakeForce = ShakingForce.MIDDLE,
+                        ShakeOnTime = CommonConst.SHAKE_ON_TIME_DEFAULT,
+                        ShakeOffTime = CommonConst.SHAKE_OFF_TIME_DEFAULT
+                    };
+                    break;
+                case StepType.WELL_LOOP:
+                    newStep = new WellLoopStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        WellCount = 1
+                    };
+                    break;
+                case StepType.FLUOROMETRIC_MULTIWL_MEASUREMENT:
+                    newStep = new FluorometricMultiWLMeasurementStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        MeasureGroupSize = measureGroupSize,
+                        KineticCount = 1,
+                        SamplingTime = CommonConst.FLUOROMETRIC_MULTIWL_SAMPLING_TIME_DEFAULT,
+                        Reading = ReadingType.FLUORESCENCE_INTENSITY,
+                        ExcitationBandwidth = BandwidthSelection.NARROW,
+                        DynamicRange = DynamicRangeType.REGULAR
+                    };
+
+                    // The cast is safe because newStep was just created as this type; the default
+                    // excitation/emission pair is 485/520 nm.
+                    var member = ((FluorometricMultiWLMeasurementStep)newStep).Wavelengths;
+                    member.Add(new FluorometricWavelengthPair { Id = Guid.NewGuid(), ExcitationWavelength = 485, EmissionWavelength = 520 });
+                    break;
+                case StepType.FLUOROMETRIC_SPECTRUM_MEASUREMENT:
+                    // The spectrum defaults put the fixed excitation at 450 nm, below the 470 to
+                    // 600 nm scanned range, so the scan does not cross the fixed wavelength.
+                    newStep = new FluorometricSpectrumMeasurementStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        MeasureGroupSize = measureGroupSize,
+                        KineticCount = 1,
+                        SamplingTime = CommonConst.FLUOROMETRIC_SPECTRUM_SAMPLING_TIME_DEFAULT,
+                        FixedWavelengthType = WavelengthType.EXCITATION,
+                        FixedWavelength = 450,
+                        StartWavelength = 470,
+                        EndWavelength = 600,
+                        StepSize = 1,
+                        ExcitationBandwidth = BandwidthSelection.WIDE,
+                        DynamicRange = DynamicRangeType.REGULAR,
+                        Reading = ReadingType.FLUORESCENCE_INTENSITY
+                    };
+
+                    break;
+                case StepType.LUMINOMETRIC_MEASUREMENT:
+                    newStep = new LuminometricMeasurementStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        MeasureGroupSize = measureGroupSize,
+                        KineticCount = 1,
+                        Normal = true,
+                        SamplingTime = CommonConst.LUMINOMETRIC_NORMAL_SAMPLING_TIME_DEFAULT
+                    };
+                    break;
+                case StepType.LUMINOMETRIC_SPECTRUM_MEASUREMENT:
+                    newStep = new LuminometricSpectrumMeasurementStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        MeasureGroupSize = measureGroupSize,
+                        KineticCount = 1,
+                        StartWavelength = 500,
+                        EndWavelength = 670,
+                        StepSize = 1,
+                        SamplingTime = CommonConst.LUMINOMETRIC_SPECTRUM_SAMPLING_TIME_DEFAULT
+                    };
+                    break;
+                case StepType.PHOTOMETRIC_MULTIWL_MEASUREMENT:
+                    newStep = new PhotometricMultiWavelengthMeasurementStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        MeasureGroupSize = measureGroupSize,
+                        KineticCount = 1,
+                        SamplingTime = CommonConst.PHOTOMETRIC_MULTIWL_SAMPLING_TIME_DEFAULT
+                    };
+
+                    // Photometric multi-wavelength steps start with a single 260 nm wavelength.
+                    var memberPhotometric = ((PhotometricMultiWavelengthMeasurementStep)newStep).Wavelengths;
+                    memberPhotometric.Add(new PhotometricWavelength { Id = Guid.NewGuid(), Wavelength = 260 });
+                    break;
+                case StepType.PHOTOMETRIC_SPECTRUM_MEASUREMENT:
+                    newStep = new PhotometricSpectrumMeasurementStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        MeasureGroupSize = measureGroupSize,
+                        KineticCount = 1,
+                        StartWavelength = 300,
+                        EndWavelength = 800,
+                        StepSize = 1,
+                        SamplingTime = CommonConst.PHOTOMETRIC_SPECTRUM_SAMPLING_TIME_DEFAULT
+                    };
+                    break;
+
+                case StepType.TRF_MULTIWL_MEASUREMENT:
+                    newStep = new TRFMultiWLMeasurementStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        MeasureGroupSize = measureGroupSize,
+                        KineticCount = 1,
+                        SamplingTime = CommonConst.TRF_MULTIWL_SAMPLING_TIME_DEFAULT,
+                        Reading = ReadingType.FLUORESCENCE_INTENSITY,
+                        DynamicRange = DynamicRangeType.REGULAR,
+                        ExcitationBandwidth = BandwidthSelection.NARROW,
+                    };
+
+                    var memberTrf = ((TRFMultiWLMeasurementStep)newStep).Wavelengths;
+                    // Default time-resolved pair is 340/615 nm with delay 200 and integration
+                    // 1000, the same timing as the TRF spectrum default below.
+                    memberTrf.Add(new TRFWavelengthPair { Id = Guid.NewGuid(), ExcitationWavelength = 340, EmissionWavelength = 615, Delay = 200, Integration = 1000 });
+                    break;
+                case StepType.TRF_SPECTRUM_MEASUREMENT:
+                    newStep = new TRFSpectrumMeasurementStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        MeasureGroupSize = measureGroupSize,
+                        KineticCount = 1,
+                        SamplingTime = CommonConst.TRF_SPECTRUM_SAMPLING_TIME_DEFAULT,
+                        Reading = ReadingType.FLUORESCENCE_INTENSITY,
+                        FixedWavelengthType = WavelengthType.EXCITATION,
+                        FixedWavelength = 340,
+                        StartWavelength = 550,
+                        EndWavelength = 660,
+                        StepSize = 1,
+                        Delay = 200,
+                        Integration = 1000,
+                        DynamicRange = DynamicRangeType.REGULAR,
+                        ExcitationBandwidth = BandwidthSelection.NARROW,
+                    };
+                    break;
+                case StepType.DISPENSE:
+                    // Dispenser 1 with tip position Left1 matches the positions
+                    // GetAvailableDispenserPositions offers for any dispenser other than 2.
+                    newStep = new DispenseStep
+                    {
+                        Id = Guid.NewGuid(),
+                        Name = name,
+                        Dispenser = 1,
+                        Volume = 50,
+                        PrimeTip = false,
+                        MeasurementIteration = 1,
+                        Position = DispenserTipPosition.Left1,
+                        SelectedSpeed = DispensingSpeedSelection.Medium
+                    };
+                    break;
+                default:
+                    // Step types not handled here fall back to the shared creator with the same
+                    // arguments.
+                    newStep = base.CreateProtocolStep(protocolStepType, defaultAreaSelection, name, measureGroupSize);
+                    break;
+            }
+
+            // Applied after both the local branches and the base fallback, so every measurement
+            // step, whatever created it, starts as a single-point measurement.
+            var measureStep = newStep as MeasurementStep;
+            if (measureStep != null)
+            {
+                measureStep.SetSinglePointMeasurement();
+            }
+
+            return newStep;
+        }
+    }
+}
