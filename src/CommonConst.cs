@@ -1251,7 +1251,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// <summary>
         /// Default reading type value for fluorometric multi-wavelength step.
         /// </summary>
-        public const ReadingType FLUOROMETRIC_MULTIWL_DEFAULT_READING = ReadingType.TOP;
+        public const ReadingType FLUOROMETRIC_MULTIWL_DEFAULT_READING = ReadingType.OnTop;
 
         /// <summary>
         /// Default value for the <see cref="BandwidthSelection"/> for multi wavelength fluorometric step.
@@ -1400,7 +1400,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// <summary>
         /// Default reading type value for fluorometric spectrum step.
         /// </summary>
-        public const ReadingType FLUOROMETRIC_SPECTRUM_DEFAULT_READING = ReadingType.TOP;
+        public const ReadingType FLUOROMETRIC_SPECTRUM_DEFAULT_READING = ReadingType.OnTop;
 
         /// <summary>
         /// Fluorometric spectrum data default wavelength type.
@@ -1624,7 +1624,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// <summary>
         /// Default reading type value for Time-Resolved fluorometric multi-wavelength step.
         /// </summary>
-        public const ReadingType TRF_MULTIWL_DEFAULT_READING = ReadingType.TOP;
+        public const ReadingType TRF_MULTIWL_DEFAULT_READING = ReadingType.OnTop;
 
         /// <summary>
         /// Default value for the <see cref="BandwidthSelection"/> for multi wavelength trf step.
@@ -1846,7 +1846,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// <summary>
         /// Default reading type value for Time-Resolved fluorometric spectrum step.
         /// </summary>
-        public const ReadingType TRF_SPECTRUM_DEFAULT_READING = ReadingType.TOP;
+        public const ReadingType TRF_SPECTRUM_DEFAULT_READING = ReadingType.OnTop;
 
         /// <summary>
         /// Time-Resolved fluorometric emission spectrum default wavelength series start value in nanometers.
@@ -2327,7 +2327,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// <summary>
         /// Default value for shaking force.
         /// </summary>
-        public const ShakingForce DEFAULT_SHAKING_FORCE = ShakingForce.NORMAL;
+        public const ShakingForce DEFAULT_SHAKING_FORCE = ShakingForce.Medium;
 
         /// <summary>
         /// Default value for shaking frequency in rounds per minute.
@@ -2337,7 +2337,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// <summary>
         /// Default value for shake type.
         /// </summary>
-        public const ShakeType DEFAULT_SHAKE_TYPE = ShakeType.SYMMETRIC_LINEAR;
+        public const ShakeType DEFAULT_SHAKE_TYPE = ShakeType.CONTINUES;
 
         /// <summary>
         /// Default value for end shake type.

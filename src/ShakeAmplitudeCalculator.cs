@@ -24,7 +24,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 			int? low;
 			int? medium;
 			int? high;
-			if (GetShakeAmplitudes(numberOfWells, frequencyRPM, out low, out medium, out high))
+			if (GetShakeAmplitudes(numberOfWells, frequencyRPM, out high, out medium, out low))
 			{
 				isLowSelectable = (low.HasValue ? true : false);
 				isMediumSelectable = (medium.HasValue ? true : false);
@@ -67,7 +67,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 		public static IList<int> GetAvailableShakeSpeedsRpm(int numberOfWells, ShakingForce? force)
 		{
 			List<int> list = new List<int>();
-			IOrderedEnumerable<KeyValuePair<int, Tuple<int?, int?, int?>>> frequencesAndAmplitudes = from x in GetFrequencesAndAmplitudes(numberOfWells)
+			IOrderedEnumerable<KeyValuePair<int, Tuple<int?, int?, int?>>> frequencesAndAmplitudes = from x in GetFrequencesAndAmplitudes(numberOfWells) ?? new Dictionary<int, Tuple<int?, int?, int?>>()
 				orderby x.Key
 				select x;
 			foreach (KeyValuePair<int, Tuple<int?, int?, int?>> item in frequencesAndAmplitudes)

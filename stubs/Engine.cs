@@ -1,0 +1,21 @@
+// Stand-in for the host platform (Brimerel.MIP.Platform.Domain) and the instrument, which can't be had: instrument procedures.
+namespace Brimerel.MIP.Platform.Domain
+{
+    public enum InstrumentAsyncProcedures
+    {
+        GoIn,
+        LuminoModuleCalibration,
+        LuminoModuleAlign,
+        LuminoModuleSetScalingFactor,
+        InstrumentAbort,
+        Wash
+    }
+
+    /// <summary>
+    /// A procedure the execution engine runs on the instrument.
+    /// </summary>
+    public interface IInstrumentProcedure
+    {
+        InstrumentAsyncProcedures Procedure { get; }
+    }
+}
