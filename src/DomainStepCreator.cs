@@ -28,21 +28,21 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 // Each instrument-specific step gets a fresh Guid here, so two calls with the same
                 // name still give distinct steps.
-                case StepType.SHAKE:
+                case StepType.Shake:
                     newStep = new ShakeStep
                     {
                         Id = Guid.NewGuid(),
                         Name = name,
                         ShakeDuration = CommonConst.SHAKE_DURATION_DEFAULT,
                         ShakeType = ShakeType.CONTINUES,
-                        ShakeEnd = ShakeEndType.STOPP,
+                        ShakeEnd = ShakeEndType.ALWAYS_STOP_AFTER_END_LOOP,
                         OnTime = CommonConst.SHAKE_ON_TIME_DEFAULT,
                         OffTime = CommonConst.SHAKE_OFF_TIME_DEFAULT,
                         Frequency = 600,
-                        Force = ShakingForce.MIDDLE
+                        Force = ShakingForce.Medium
                     };
                     break;
-                case StepType.KINETIC_LOOP:
+                case StepType.KineticLoop:
                     newStep = new KineticLoopStep
                     {
                         Id = Guid.NewGuid(),
@@ -51,12 +51,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         IterationInterval = CommonConst.DEFAULT_KINETIC_INTERVAL,
                         TotalDuration = CommonConst.GENERAL_STEP_DEFAULT_DURATION,
                         ShakeFrequency = 600,
-                        ShakeForce = ShakingForce.MIDDLE,
+                        ShakeForce = ShakingForce.Medium,
                         ShakeOnTime = CommonConst.SHAKE_ON_TIME_DEFAULT,
                         ShakeOffTime = CommonConst.SHAKE_OFF_TIME_DEFAULT
                     };
                     break;
-                case StepType.WELL_LOOP:
+                case StepType.WellLoop:
                     newStep = new WellLoopStep
                     {
                         Id = Guid.NewGuid(),
@@ -64,7 +64,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         WellCount = 1
                     };
                     break;
-                case StepType.FLUOROMETRIC_MULTIWL_MEASUREMENT:
+                case StepType.FluorometricMultiWL:
                     newStep = new FluorometricMultiWLMeasurementStep
                     {
                         Id = Guid.NewGuid(),
@@ -72,7 +72,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         MeasureGroupSize = measureGroupSize,
                         KineticCount = 1,
                         SamplingTime = CommonConst.FLUOROMETRIC_MULTIWL_SAMPLING_TIME_DEFAULT,
-                        Reading = ReadingType.FLUORESCENCE_INTENSITY,
+                        Reading = ReadingType.OnTop,
                         ExcitationBandwidth = BandwidthSelection.NARROW,
                         DynamicRange = DynamicRangeType.REGULAR
                     };
@@ -82,7 +82,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     var member = ((FluorometricMultiWLMeasurementStep)newStep).Wavelengths;
                     member.Add(new FluorometricWavelengthPair { Id = Guid.NewGuid(), ExcitationWavelength = 485, EmissionWavelength = 520 });
                     break;
-                case StepType.FLUOROMETRIC_SPECTRUM_MEASUREMENT:
+                case StepType.FluorometricSpectrum:
                     // The spectrum defaults put the fixed excitation at 450 nm, below the 470 to
                     // 600 nm scanned range, so the scan does not cross the fixed wavelength.
                     newStep = new FluorometricSpectrumMeasurementStep
@@ -99,11 +99,11 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         StepSize = 1,
                         ExcitationBandwidth = BandwidthSelection.WIDE,
                         DynamicRange = DynamicRangeType.REGULAR,
-                        Reading = ReadingType.FLUORESCENCE_INTENSITY
+                        Reading = ReadingType.OnTop
                     };
 
                     break;
-                case StepType.LUMINOMETRIC_MEASUREMENT:
+                case StepType.LuminometricWithFilters:
                     newStep = new LuminometricMeasurementStep
                     {
                         Id = Guid.NewGuid(),
@@ -114,7 +114,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         SamplingTime = CommonConst.LUMINOMETRIC_NORMAL_SAMPLING_TIME_DEFAULT
                     };
                     break;
-                case StepType.LUMINOMETRIC_SPECTRUM_MEASUREMENT:
+                case StepType.LuminometricSpectrum:
                     newStep = new LuminometricSpectrumMeasurementStep
                     {
                         Id = Guid.NewGuid(),
@@ -127,7 +127,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         SamplingTime = CommonConst.LUMINOMETRIC_SPECTRUM_SAMPLING_TIME_DEFAULT
                     };
                     break;
-                case StepType.PHOTOMETRIC_MULTIWL_MEASUREMENT:
+                case StepType.Photometric:
                     newStep = new PhotometricMultiWavelengthMeasurementStep
                     {
                         Id = Guid.NewGuid(),
@@ -141,7 +141,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     var memberPhotometric = ((PhotometricMultiWavelengthMeasurementStep)newStep).Wavelengths;
                     memberPhotometric.Add(new PhotometricWavelength { Id = Guid.NewGuid(), Wavelength = 260 });
                     break;
-                case StepType.PHOTOMETRIC_SPECTRUM_MEASUREMENT:
+                case StepType.PhotometricSpectrum:
                     newStep = new PhotometricSpectrumMeasurementStep
                     {
                         Id = Guid.NewGuid(),
@@ -155,7 +155,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     };
                     break;
 
-                case StepType.TRF_MULTIWL_MEASUREMENT:
+                case StepType.TRFMultiWL:
                     newStep = new TRFMultiWLMeasurementStep
                     {
                         Id = Guid.NewGuid(),
@@ -163,7 +163,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         MeasureGroupSize = measureGroupSize,
                         KineticCount = 1,
                         SamplingTime = CommonConst.TRF_MULTIWL_SAMPLING_TIME_DEFAULT,
-                        Reading = ReadingType.FLUORESCENCE_INTENSITY,
+                        Reading = ReadingType.OnTop,
                         DynamicRange = DynamicRangeType.REGULAR,
                         ExcitationBandwidth = BandwidthSelection.NARROW,
                     };
@@ -173,7 +173,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     // 1000, the same timing as the TRF spectrum default below.
                     memberTrf.Add(new TRFWavelengthPair { Id = Guid.NewGuid(), ExcitationWavelength = 340, EmissionWavelength = 615, Delay = 200, Integration = 1000 });
                     break;
-                case StepType.TRF_SPECTRUM_MEASUREMENT:
+                case StepType.TRFSpectrum:
                     newStep = new TRFSpectrumMeasurementStep
                     {
                         Id = Guid.NewGuid(),
@@ -181,7 +181,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         MeasureGroupSize = measureGroupSize,
                         KineticCount = 1,
                         SamplingTime = CommonConst.TRF_SPECTRUM_SAMPLING_TIME_DEFAULT,
-                        Reading = ReadingType.FLUORESCENCE_INTENSITY,
+                        Reading = ReadingType.OnTop,
                         FixedWavelengthType = WavelengthType.EXCITATION,
                         FixedWavelength = 340,
                         StartWavelength = 550,
@@ -193,7 +193,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         ExcitationBandwidth = BandwidthSelection.NARROW,
                     };
                     break;
-                case StepType.DISPENSE:
+                case StepType.Dispense:
                     // Dispenser 1 with tip position Left1 matches the positions
                     // GetAvailableDispenserPositions offers for any dispenser other than 2.
                     newStep = new DispenseStep
