@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Brimerel.MIP.Platform.Domain;
 using Brimerel.MIP.Reader.Domain;
@@ -80,6 +81,76 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Example
 
             var layoutData = new VarioPlateLayoutData { DispenseOffset = 3 };
             Console.WriteLine("Plate layout data initialised: {0}, dispense offset {1}", layoutData.InitializeLayoutData(session.PlateLayout), layoutData.DispenseOffset);
+
+            var rules = new ProtocolRules(session);
+            ShowValidation(session, rules);
+            ShowEditorLimits(session, rules);
+        }
+
+        /// <summary>
+        /// Validates each step and the protocol root, then one step with a harmless mistake.
+        /// </summary>
+        private static void ShowValidation(Session session, ProtocolRules rules)
+        {
+            Console.WriteLine();
+            Console.WriteLine("== Validation");
+            foreach (ProtocolStep step in session.Protocol.ProtocolSteps)
+            {
+                rules.InitializeStep(step);
+                var errors = new List<ValidationError>();
+                Console.WriteLine("{0,-24} valid: {1}", step.Type, rules.ValidateStep(step, errors));
+                PrintErrors(errors);
+            }
+            var rootErrors = new List<ValidationError>();
+            Console.WriteLine("{0,-24} valid: {1}", "Protocol root", rules.ValidateProtocolRoot(session.Protocol, rootErrors));
+            PrintErrors(rootErrors);
+
+            var mistake = new List<ValidationError>();
+            Guid fluorometric = session.Protocol.ProtocolSteps.OfType<FluorometricMultiWLMeasurementStep>().First().Id;
+            Console.WriteLine("Emission 450 nm below excitation 485 nm, valid: {0}", rules.AreFluorometricMultiWLWavelengthsValid(fluorometric, 485, 450, mistake));
+            Console.WriteLine("Sampling time 105 ms, valid: {0}", rules.IsSamplingTimeValid(TimeSpan.FromMilliseconds(105), fluorometric, mistake));
+            PrintErrors(mistake);
+        }
+
+        /// <summary>
+        /// The limits and options the editor shows.
+        /// </summary>
+        private static void ShowEditorLimits(Session session, ProtocolRules rules)
+        {
+            Console.WriteLine();
+            Console.WriteLine("== Editor limits for the fluorometric step");
+            Guid id = session.Protocol.ProtocolSteps.OfType<FluorometricMultiWLMeasurementStep>().First().Id;
+            rules.GetLagTimeLimits(out TimeSpan min, out TimeSpan max, out bool zero, id);
+            Console.WriteLine("Lag time {0} .. {1}, zero allowed {2}", min, max, zero);
+            rules.GetSamplingTimeLimits(out min, out max, out zero, id);
+            Console.WriteLine("Sampling time {0} .. {1}, zero allowed {2}", min, max, zero);
+            rules.GetSamplingTimeUILimits(out min, out max, id);
+            Console.WriteLine("Sampling time in the editor {0} .. {1}", min, max);
+            rules.GetFilterIntervalLimits(out min, out max, out zero, out bool applicable, id);
+            Console.WriteLine("Filter interval {0} .. {1}, applicable {2}", min, max, applicable);
+            rules.GetWellIntervalLimits(out min, out max, out zero, out applicable, id);
+            Console.WriteLine("Well interval {0} .. {1}, applicable {2}", min, max, applicable);
+            rules.GetKineticIntervalLimits(out min, out max, out zero, out applicable, id);
+            Console.WriteLine("Kinetic interval {0} .. {1}, applicable {2}", min, max, applicable);
+            rules.GetGroupIntervalLimits(out min, out max, out zero, out applicable, id);
+            Console.WriteLine("Group interval {0} .. {1}, applicable {2}", min, max, applicable);
+            rules.GetWaveLengthLimits(id, out int exMin, out int exMax, out int emMin, out int emMax, out int stepMin, out int stepMax);
+            Console.WriteLine("Excitation {0}..{1} nm, emission {2}..{3} nm, step {4}..{5} nm", exMin, exMax, emMin, emMax, stepMin, stepMax);
+
+            Console.WriteLine("Step types for the plate: " + string.Join(", ", rules.GetAvailableStepTypes()));
+            Console.WriteLine("Shake speeds at medium force: " + string.Join(", ", rules.GetAvailableShakeSpeedsRpm((int)ShakingForce.Medium)));
+            rules.GetAvailableShakeForceSelections(1200, out bool low, out bool medium, out bool high);
+            Console.WriteLine("Forces at 1200 rpm: low {0}, medium {1}, high {2}", low, medium, high);
+            rules.GetDispenseVolumeLimits(1, out uint volumeMin, out uint volumeMax);
+            Console.WriteLine("Dispenser 1 volume {0} .. {1}", volumeMin, volumeMax);
+        }
+
+        private static void PrintErrors(List<ValidationError> errors)
+        {
+            foreach (ValidationError error in errors)
+            {
+                Console.WriteLine("    {0} {1}: {2}", error.Severity, error.Property, error.Message);
+            }
         }
 
         /// <summary>
@@ -95,7 +166,15 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Example
             };
             var instrument = new Instrument
             {
-                Name = "Reader", SerialNumber = "SN-0001", IsInstalledLuminoModules = true,
+                Name = "Reader", SerialNumber = "SN-0001", IsInstalledLuminoModules = true, LuminoModuleCalibrated = true,
+                MeasurementMethods = MeasurementMethods.Photometry | MeasurementMethods.Fluorometry | MeasurementMethods.Luminometry | MeasurementMethods.Bottom,
+                MeasurementTechnologyTypes = MeasurementTechnologyTypes.TimeResolved,
+                Dispensers =
+                {
+                    new DispenserParameters { Dispenser = 1, SyringeSize = 1000, TipPosition = DispenserTipPosition.Left1 },
+                    new DispenserParameters { Dispenser = 2, SyringeSize = 5000, TipPosition = DispenserTipPosition.Central }
+                },
+                Filters = { new Filter { Module = InstrumentModuleType.Emission, Container = FilterContainerType.FilterWheel, Position = 2, Wavelength = 535, Bandwidth = 25, Name = "535/25" } },
                 PlateAdapter = new PlateAdapter { SupportsDispensing = true, TrayZHeight = 12m, PlateTemplates = new[] { template } }
             };
             return new Session

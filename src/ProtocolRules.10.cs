@@ -209,7 +209,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
             switch (step.Type)
             {
-                case StepType.PhotometricAbsorbance:
+                case StepType.Photometric:
                     excitationWavelengthMin = 200;
                     excitationWavelengthMax = 1000;
                     // Single-wavelength absorbance has no scan step, so the step limits are 0,
@@ -217,7 +217,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     stepWavelengthMin = default(int);
                     stepWavelengthMax = default(int);
                     break;
-                case StepType.PhotometricAbsorbanceSpectrum:
+                case StepType.PhotometricSpectrum:
                     excitationWavelengthMin = 200;
                     excitationWavelengthMax = 1000;
                     stepWavelengthMin = 1;
@@ -621,7 +621,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
           return CommonHelpers.ToInstrumentTimeSpan(span, 10u, true);
         }
 
-        TimeSpan? FromCentiSeconds(int centiseconds)
+        static TimeSpan? FromCentiSeconds(int centiseconds)
         {
             return CommonHelpers.FromCentiSeconds(centiseconds);
         }

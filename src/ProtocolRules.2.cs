@@ -368,7 +368,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             bool isValid = false;
             switch (step.Type)
             {
-                case StepType.TrfMultiWlMeasurement:
+                case StepType.TRFMultiWL:
 #pragma warning disable 612, 618
                     // Warnings 612 and 618 are suppressed only around this call, because the step
                     // type and its validator are marked obsolete but are still accepted.
@@ -376,31 +376,31 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 #pragma warning restore 612, 618
                     break;
 
-                case StepType.TrfSpectrumMeasurement:
+                case StepType.TRFSpectrum:
                     isValid = this.ValidateTRFSpectrumMeasurement(step as TRFSpectrumMeasurementStep, errors);
                     break;
 
-                case StepType.FluoroMultiWLMeasurement:
+                case StepType.FluorometricMultiWL:
                     isValid = this.ValidateFluorometricMultiWLMeasurement(step as FluorometricMultiWLMeasurementStep, errors);
                     break;
 
-                case StepType.FluoroSpectrumMeasurement:
+                case StepType.FluorometricSpectrum:
                     isValid = this.ValidateFluorometricSpectrumMeasurement(step as FluorometricSpectrumMeasurementStep, errors);
                     break;
 
-                case StepType.PhotoMultiWLMeasurement:
+                case StepType.Photometric:
                     isValid = this.ValidatePhotometricMultiWLMeasurement(step as PhotometricMultiWavelengthMeasurementStep, errors);
                     break;
 
-                case StepType.PhotoSpectrumMeasurement:
+                case StepType.PhotometricSpectrum:
                     isValid = this.ValidatePhotometricSpectrumMeasurement(step as PhotometricSpectrumMeasurementStep, errors);
                     break;
 
-                case StepType.LumoMeasurement:
+                case StepType.LuminometricWithFilters:
                     isValid = this.ValidateLuminometricMeasurement(step as LuminometricMeasurementStep, errors);
                     break;
 
-                case StepType.LumoSpectrumMeasurement:
+                case StepType.LuminometricSpectrum:
                     isValid = this.ValidateLuminometricSpectrumMeasurement(step as LuminometricSpectrumMeasurementStep, errors);
                     break;
 
@@ -408,7 +408,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     isValid = ValidateShakeStep(step as ShakeStep, errors);
                     break;
 
-                case StepType.DispenseStep:
+                case StepType.Dispense:
                     isValid = ValidateDispenseStep(step as DispenseStep, errors);
                     break;
 
@@ -478,7 +478,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 // Only luminometric steps get default values here. All other step types are left
                 // unchanged.
-                case StepType.LumoMeasurement:
+                case StepType.LuminometricWithFilters:
                     this.InitializeLuminometricFilters(step as LuminometricMeasurementStep);
                     break;
             }
@@ -496,7 +496,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 // A step id that is not in the session is not guarded here.
                 ProtocolStep step = this.CurrentSession.GetProtocolStep(stepId);
 
-                if (step.Type == StepType.FluoroMultiWLMeasurement)
+                if (step.Type == StepType.FluorometricMultiWL)
                 {
                     var measure = step as MeasurementStep;
                     // Multipoint reading is offered only for bottom reads outside a kinetic loop,
@@ -530,13 +530,13 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 ProtocolStep step = this.CurrentSession.GetProtocolStep(stepId);
 
-                if (step.Type == StepType.FluoroMultiWLMeasurement)
+                if (step.Type == StepType.FluorometricMultiWL)
                 {
                     var measure = step as MeasurementStep;
                     if (measure != null && !measure.IsInsideKineticLoop())
                     {
                         var fl = measure as FluorometricMeasurementStep;
-                        if (fl != null && fl.Reading == ReadingType.Standard)
+                        if (fl != null && fl.Reading == ReadingType.OnTop)
                         {
                             // A null setting on any plate hides the control, the same as false. An
                             // empty plate list shows it.

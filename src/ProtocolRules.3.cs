@@ -113,7 +113,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             ProtocolStep protocolStep = base.GetStep(stepId);
             if (!(protocolStep is TRFMultiWLMeasurementStep))
             {
-                new ArgumentException("Cannot validate delay and integration: step is not a TRF multi wavelength step");
+                throw new ArgumentException("Cannot validate delay and integration: step is not a TRF multi wavelength step");
             }
             return this.AreTRFMultiWlDelayAndIntegrationValid(protocolStep as TRFMultiWLMeasurementStep, delay, integration, errors);
         }
@@ -125,7 +125,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             ProtocolStep protocolStep = base.GetStep(stepId);
             if (!(protocolStep is PhotometricMultiWavelengthMeasurementStep))
             {
-                new ArgumentException("Cannot validate wavelength: step is not a photometric multi wavelength step");
+                throw new ArgumentException("Cannot validate wavelength: step is not a photometric multi wavelength step");
             }
             return this.IsPhotometricWavelengthValid(protocolStep as PhotometricMultiWavelengthMeasurementStep, excitationWavelength, errors);
         }
@@ -138,7 +138,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             ProtocolStep protocolStep = base.GetStep(stepId);
             if (!(protocolStep is FluorometricMultiWLMeasurementStep))
             {
-                new ArgumentException("Cannot validate wavelength: step is not a fluorometric multi wavelength step");
+                throw new ArgumentException("Cannot validate wavelength: step is not a fluorometric multi wavelength step");
             }
             return this.AreFluorometricMultiWLWavelengthsValid(protocolStep as FluorometricMultiWLMeasurementStep, excitationWavelength, emissionWavelength, errors);
         }
@@ -150,7 +150,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 			ProtocolStep protocolStep = base.GetStep(stepId);
             if (!(protocolStep is TRFMultiWLMeasurementStep))
             {
-                new ArgumentException("Cannot validate wavelength: step is not a TRF multi wavelength step");
+                throw new ArgumentException("Cannot validate wavelength: step is not a TRF multi wavelength step");
             }
             return this.AreTRFMultiWLWavelengthsValid(protocolStep as TRFMultiWLMeasurementStep, excitationWavelength, emissionWavelength, errors);
 		}
@@ -346,7 +346,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 if (step is TRFMultiWLMeasurementStep)
                 {
-                    if (step.Reading == ReadingType.Top)
+                    if (step.Reading == ReadingType.OnTop)
                     {
                         delayMin = 0;
 			            delayMax = 1400;
@@ -365,7 +365,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 }
                 if (step is TRFSpectrumMeasurementStep)
                 {
-                    if (step.Reading == ReadingType.Top)
+                    if (step.Reading == ReadingType.OnTop)
                     {
                         delayMin = 0;
 			            delayMax = 1400;

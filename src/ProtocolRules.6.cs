@@ -252,13 +252,13 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                                 // is not checked against the plate.
                                 switch (step.ShakeForce)
                                 {
-                                    case ShakingForce.ThreeMM:
+                                    case ShakingForce.High:
                                         invalidForce = !available3MM;
                                         break;
-                                    case ShakingForce.TwoMM:
+                                    case ShakingForce.Medium:
                                         invalidForce = !available2MM;
                                         break;
-                                    case ShakingForce.OneMM:
+                                    case ShakingForce.Low:
                                         invalidForce = !available1MM;
                                         break;
                                 }
@@ -723,21 +723,21 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             // also depend on the reading side.
             switch (step.Type)
             {
-                case StepType.RadiometricMultiWL:
+                case StepType.Photometric:
                     return CommonConst.PHOTOMETRIC_MULTIWL_SAMPLING_TIME_MAX;
 
-                case StepType.RadiometricSpectrum:
+                case StepType.PhotometricSpectrum:
                     return CommonConst.PHOTOMETRIC_SPECTRUM_SAMPLING_TIME_MAX;
 
                 case StepType.FluorometricMultiWL:
                     // These casts assume the step type matches its class. A mismatch would cause a
                     // NullReferenceException on the next line.
                     var fluoroMultiStep = step as FluorometricMultiWLMeasurementStep;
-                    if (fluoroMultiStep.Reading == ReadingType.AbovePlate)
+                    if (fluoroMultiStep.Reading == ReadingType.OnTop)
                     {
                         return CommonConst.FLUOROMETRIC_MULTIWL_ABOVE_PLATE_SAMPLING_TIME_MAX;
                     }
-                    else if (fluoroMultiStep.Reading == ReadingType.BelowPlate)
+                    else if (fluoroMultiStep.Reading == ReadingType.Bottom)
                     {
                         return CommonConst.FLUOROMETRIC_MULTIWL_BELOW_PLATE_SAMPLING_TIME_MAX;
                     }
@@ -749,37 +749,37 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 case StepType.FluorometricSpectrum:
                     var fluoroSpectrumStep = step as FluorometricSpectrumMeasurementStep;
                     // Above and below plate readings currently share the same spectrum limit.
-                    if (fluoroSpectrumStep.Reading == ReadingType.AbovePlate)
+                    if (fluoroSpectrumStep.Reading == ReadingType.OnTop)
                     {
                         return CommonConst.FLUOROMETRIC_SPECTRUM_SAMPLING_TIME_MAX;
                     }
-                    else if (fluoroSpectrumStep.Reading == ReadingType.BelowPlate)
+                    else if (fluoroSpectrumStep.Reading == ReadingType.Bottom)
                     {
                         return CommonConst.FLUOROMETRIC_SPECTRUM_SAMPLING_TIME_MAX;
                     }
 
                     break;
 
-                case StepType.TrfSpectrum:
+                case StepType.TRFSpectrum:
                     var trfSpectrumStep = step as Reader.Domain.TRFSpectrumMeasurementStep;
-                    if (trfSpectrumStep.Reading == ReadingType.AbovePlate)
+                    if (trfSpectrumStep.Reading == ReadingType.OnTop)
                     {
                         return CommonConst.TRF_SPECTRUM_SAMPLING_TIME_MAX;
                     }
-                    else if (trfSpectrumStep.Reading == ReadingType.BelowPlate)
+                    else if (trfSpectrumStep.Reading == ReadingType.Bottom)
                     {
                         return CommonConst.TRF_SPECTRUM_SAMPLING_TIME_MAX;
                     }
 
                     break;
 
-                case StepType.TrfMultiWL:
+                case StepType.TRFMultiWL:
                     var trfMultiStep = step as Reader.Domain.TRFMultiWLMeasurementStep;
-                    if (trfMultiStep.Reading == ReadingType.AbovePlate)
+                    if (trfMultiStep.Reading == ReadingType.OnTop)
                     {
                         return CommonConst.TRF_MULTIWL_SAMPLING_TIME_MAX;
                     }
-                    else if (trfMultiStep.Reading == ReadingType.BelowPlate)
+                    else if (trfMultiStep.Reading == ReadingType.Bottom)
                     {
                         return CommonConst.TRF_MULTIWL_SAMPLING_TIME_MAX;
                     }
@@ -789,7 +789,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 case StepType.LuminometricSpectrum:
                     return CommonConst.LUMINOMETRIC_SPECTRUM_SAMPLING_TIME_MAX;
 
-                case StepType.LuminometricNormal:
+                case StepType.LuminometricWithFilters:
                     var luminoStep = step as LuminometricMeasurementStep;
                     // Normal mode and filter mode have separate limits for a luminometric
                     // measurement.

@@ -61,7 +61,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 // Both branches give the same value, so AbsorbanceOnly currently changes nothing;
                 // the same holds for the other three limits below. A different limit per reading
                 // type would go into one of the branches.
-                var minimumDelay = step.Reading == ReadingType.AbsorbanceOnly ? 0 : 0;
+                var minimumDelay = step.Reading == ReadingType.OnTop ? 0 : 0;
                 // Inside this branch every limit is checked without early exit, so one call can
                 // add several errors, for example both an integration-too-long and a sum-too-long
                 // error.
@@ -80,7 +80,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     isValid = false;
                 }
 
-                var maximumDelay = step.Reading == ReadingType.AbsorbanceOnly ? 1400 : 1400;
+                var maximumDelay = step.Reading == ReadingType.OnTop ? 1400 : 1400;
                 if (step.Delay.Value > maximumDelay)
                 {
                     var error = new ValidationError
@@ -96,7 +96,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     isValid = false;
                 }
 
-                var minimumIntegration = step.Reading == ReadingType.AbsorbanceOnly ? 10 : 10;
+                var minimumIntegration = step.Reading == ReadingType.OnTop ? 10 : 10;
                 if (step.Integration.Value < minimumIntegration)
                 {
                     var error = new ValidationError
@@ -112,7 +112,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     isValid = false;
                 }
 
-                var maximumTime = step.Reading == ReadingType.AbsorbanceOnly ? 2200 : 2200;
+                var maximumTime = step.Reading == ReadingType.OnTop ? 2200 : 2200;
                 if (step.Integration.Value > maximumTime)
                 {
                     var error = new ValidationError
@@ -310,7 +310,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             // Only a positive delta can trigger a closeness warning, so a pair that already got
             // the "emission should be longer" warning never gets a second one. With the small
             // bandwidth, a delta of 1 to 17 warns; 18 and above does not.
-            if (emissionExcitationDelta > 0 && emissionExcitationDelta < 18 && step.ExcitationBandwidth == BandwidthSelection.SmallBandwidth)
+            if (emissionExcitationDelta > 0 && emissionExcitationDelta < 18 && step.ExcitationBandwidth == BandwidthSelection.NARROW)
             {
                 var error = new ValidationError
                 {
@@ -327,7 +327,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             // With the normal bandwidth, the threshold is wider: a delta of 1 to 24 warns. Exactly
             // one of these two checks can fire for a given bandwidth, and other bandwidth values
             // skip both.
-            if (emissionExcitationDelta > 0 && emissionExcitationDelta < 25 && step.ExcitationBandwidth == BandwidthSelection.NormalBandwidth)
+            if (emissionExcitationDelta > 0 && emissionExcitationDelta < 25 && step.ExcitationBandwidth == BandwidthSelection.WIDE)
             {
                 var error = new ValidationError
                 {

@@ -97,7 +97,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 // With the emission wavelength fixed, the scan runs over excitation wavelengths.
                 // So Start and End are checked against the excitation limits, and the fixed value
                 // against the emission limits. The else branch is the mirror case.
-                if (step.FixedWavelengthType == WavelengthType.Emission)
+                if (step.FixedWavelengthType == WavelengthType.EMISSION)
                 {
                     if (step.FixedWavelength < emissionWavelengthMin)
                     {
@@ -194,7 +194,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     // The closeness thresholds are 18 for Narrow and 25 for Normal excitation
                     // bandwidth. Any other bandwidth value gets no closeness warning. The dif > 0
                     // guard keeps these from overlapping the ordering warning above.
-                    if (waveLengthDif > 0 && waveLengthDif < 18 && step.ExcitationBandwidth == BandwidthSelection.Narrow)
+                    if (waveLengthDif > 0 && waveLengthDif < 18 && step.ExcitationBandwidth == BandwidthSelection.NARROW)
                     {
                         errors.Add(new ValidationError
                         {
@@ -205,7 +205,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                             StepId = step.Id
                         });
                     }
-                    if (waveLengthDif > 0 && waveLengthDif < 25 && step.ExcitationBandwidth == BandwidthSelection.Normal)
+                    if (waveLengthDif > 0 && waveLengthDif < 25 && step.ExcitationBandwidth == BandwidthSelection.WIDE)
                     {
                         errors.Add(new ValidationError
                         {
@@ -307,7 +307,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                             StepId = step.Id
                         });
                     }
-                    if (waveLengthDif > 0 && waveLengthDif < 18 && step.ExcitationBandwidth == BandwidthSelection.Narrow)
+                    if (waveLengthDif > 0 && waveLengthDif < 18 && step.ExcitationBandwidth == BandwidthSelection.NARROW)
                     {
                         errors.Add(new ValidationError
                         {
@@ -318,7 +318,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                             StepId = step.Id
                         });
                     }
-                    if (waveLengthDif > 0 && waveLengthDif < 25 && step.ExcitationBandwidth == BandwidthSelection.Normal)
+                    if (waveLengthDif > 0 && waveLengthDif < 25 && step.ExcitationBandwidth == BandwidthSelection.WIDE)
                     {
                         errors.Add(new ValidationError
                         {
@@ -424,7 +424,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         {
             if (step is TRFMultiWLMeasurementStep)
             {
-                if (step.Reading == ReadingType.Top)
+                if (step.Reading == ReadingType.OnTop)
                 {
                     excitationWavelengthMin = 200;
                     excitationWavelengthMax = 840;
@@ -449,7 +449,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             }
             if (step is TRFSpectrumMeasurementStep)
             {
-                if (step.Reading == ReadingType.Top)
+                if (step.Reading == ReadingType.OnTop)
                 {
                     excitationWavelengthMin = 200;
                     excitationWavelengthMax = 840;
@@ -603,7 +603,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     StepId = step.Id
                 });
             }
-            if (waveLengthDif > 0 && waveLengthDif < 18 && step.ExcitationBandwidth == BandwidthSelection.Narrow)
+            if (waveLengthDif > 0 && waveLengthDif < 18 && step.ExcitationBandwidth == BandwidthSelection.NARROW)
             {
                 errors.Add(new ValidationError
                 {
@@ -614,7 +614,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     StepId = step.Id
                 });
             }
-            if (waveLengthDif > 0 && waveLengthDif < 25 && step.ExcitationBandwidth == BandwidthSelection.Normal)
+            if (waveLengthDif > 0 && waveLengthDif < 25 && step.ExcitationBandwidth == BandwidthSelection.WIDE)
             {
                 errors.Add(new ValidationError
                 {

@@ -24,27 +24,27 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             // check that all values have been entered
             if (step.FixedWavelength == null)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "FixedWavelength", Message = VarioskanFlash_Domain.RulesErrorNoValue, StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "FixedWavelength", Message = VarioskanFlash_Domain.RulesErrorNoValue, StepId = step.Id });
                 isValid = false;
             }
             else if (step.StartWavelength == null)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "StartWavelength", Message = VarioskanFlash_Domain.RulesErrorNoValue, StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "StartWavelength", Message = VarioskanFlash_Domain.RulesErrorNoValue, StepId = step.Id });
                 isValid = false;
             }
             else if (step.EndWavelength == null)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "EndWavelength", Message = VarioskanFlash_Domain.RulesErrorNoValue, StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "EndWavelength", Message = VarioskanFlash_Domain.RulesErrorNoValue, StepId = step.Id });
                 isValid = false;
             }
             else if (step.StepSize == null)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "StepSize", Message = VarioskanFlash_Domain.RulesErrorNoValue, StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "StepSize", Message = VarioskanFlash_Domain.RulesErrorNoValue, StepId = step.Id });
                 isValid = false;
             }
             else if (step.FixedWavelengthType == null)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "FixedWavelengthType", Message = VarioskanFlash_Domain.RulesErrorNoValue, StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "FixedWavelengthType", Message = VarioskanFlash_Domain.RulesErrorNoValue, StepId = step.Id });
                 isValid = false;
             }
 
@@ -60,36 +60,36 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 // A fixed emission wavelength means the scan runs over excitation, so Start and
                 // End are checked against the excitation limits here. Every other
                 // FixedWavelengthType, excitation included, takes the else branch.
-                if (step.FixedWavelengthType == WavelengthType.Emission)
+                if (step.FixedWavelengthType == WavelengthType.EMISSION)
                 {
                     if (step.FixedWavelength < emMin)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "FixedWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, emMin), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "FixedWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, emMin), StepId = step.Id });
                         isValid = false;
                     }
                     if (step.FixedWavelength > emMax)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "FixedWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, emMax), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "FixedWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, emMax), StepId = step.Id });
                         isValid = false;
                     }
                     if (step.StartWavelength < excMin)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "StartWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, excMin), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "StartWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, excMin), StepId = step.Id });
                         isValid = false;
                     }
                     if (step.StartWavelength > excMax)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "StartWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, excMax), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "StartWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, excMax), StepId = step.Id });
                         isValid = false;
                     }
                     if (step.EndWavelength < excMin)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "EndWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, excMin), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "EndWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, excMin), StepId = step.Id });
                         isValid = false;
                     }
                     if (step.EndWavelength > excMax)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "EndWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, excMax), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "EndWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, excMax), StepId = step.Id });
                         isValid = false;
                     }
 
@@ -106,11 +106,11 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     }
                     // The zero-or-negative case is already reported above, so the closeness
                     // warnings need a positive shift.
-                    if (stokesShift > 0 && stokesShift < 18 && step.ExcitationBandwidth == BandwidthSelection.Narrow)
+                    if (stokesShift > 0 && stokesShift < 18 && step.ExcitationBandwidth == BandwidthSelection.NARROW)
                     {
                         errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Warning, Property = "EndWavelength", Message = VarioskanFlash_Domain.ExcitationAndEmissionTooCloseNarrowBw, StepId = step.Id });
                     }
-                    if (stokesShift > 0 && stokesShift < 25 && step.ExcitationBandwidth == BandwidthSelection.Normal)
+                    if (stokesShift > 0 && stokesShift < 25 && step.ExcitationBandwidth == BandwidthSelection.WIDE)
                     {
                         errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Warning, Property = "EndWavelength", Message = VarioskanFlash_Domain.ExcitationAndEmissionTooCloseNormalBw, StepId = step.Id });
                     }
@@ -119,32 +119,32 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 {
                     if (step.FixedWavelength < excMin)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "FixedWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, excMin), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "FixedWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, excMin), StepId = step.Id });
                         isValid = false;
                     }
                     if (step.FixedWavelength > excMax)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "FixedWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, excMax), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "FixedWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, excMax), StepId = step.Id });
                         isValid = false;
                     }
                     if (step.StartWavelength < emMin)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "StartWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, emMin), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "StartWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, emMin), StepId = step.Id });
                         isValid = false;
                     }
                     if (step.StartWavelength > emMax)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "StartWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, emMax), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "StartWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, emMax), StepId = step.Id });
                         isValid = false;
                     }
                     if (step.EndWavelength < emMin)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "EndWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, emMin), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "EndWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, emMin), StepId = step.Id });
                         isValid = false;
                     }
                     if (step.EndWavelength > emMax)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "EndWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, emMax), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "EndWavelength", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, emMax), StepId = step.Id });
                         isValid = false;
                     }
                     // In an emission scan the shift is measured from the scan start. For example,
@@ -155,11 +155,11 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     {
                         errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Warning, Property = "StartWavelength", Message = VarioskanFlash_Domain.EmissionWlShouldBeLongerThanExcitation, StepId = step.Id });
                     }
-                    if (stokesShift > 0 && stokesShift < 18 && step.ExcitationBandwidth == BandwidthSelection.Narrow)
+                    if (stokesShift > 0 && stokesShift < 18 && step.ExcitationBandwidth == BandwidthSelection.NARROW)
                     {
                         errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Warning, Property = "StartWavelength", Message = VarioskanFlash_Domain.ExcitationAndEmissionTooCloseNarrowBw, StepId = step.Id });
                     }
-                    if (stokesShift > 0 && stokesShift < 25 && step.ExcitationBandwidth == BandwidthSelection.Normal)
+                    if (stokesShift > 0 && stokesShift < 25 && step.ExcitationBandwidth == BandwidthSelection.WIDE)
                     {
                         errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Warning, Property = "StartWavelength", Message = VarioskanFlash_Domain.ExcitationAndEmissionTooCloseNormalBw, StepId = step.Id });
                     }
@@ -170,7 +170,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 var range = (int)(step.EndWavelength.Value - step.StartWavelength.Value);
                 if (Math.Abs(range) == 0)
                 {
-                    errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "EndWavelength", Message = VarioskanFlash_Domain.RulesErrorWavelengthStartEqEnd, StepId = step.Id });
+                    errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "EndWavelength", Message = VarioskanFlash_Domain.RulesErrorWavelengthStartEqEnd, StepId = step.Id });
                     isValid = false;
                 }
 
@@ -182,27 +182,27 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     // equal to end gets two errors.
                     if (Math.Abs(range) < step.StepSize)   // Step must be smaller than range size
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "StepSize", Message = VarioskanFlash_Domain.RulesErrorWavelengthStepBiggerThanRange, StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "StepSize", Message = VarioskanFlash_Domain.RulesErrorWavelengthStepBiggerThanRange, StepId = step.Id });
                         isValid = false;
                     }
                     // The range must divide evenly by the step size. For example, range 100 with
                     // step 30 leaves 10 and fails, while step 20 leaves 0 and passes.
                     if (Math.Abs(range) % step.StepSize.Value != 0) // Step must be a multiple of the size of the range
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "StepSize", Message = VarioskanFlash_Domain.RulesErrorWavelengthStepNotEven, StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "StepSize", Message = VarioskanFlash_Domain.RulesErrorWavelengthStepNotEven, StepId = step.Id });
                         isValid = false;
                     }
                     // This is checked independently of the two checks above, so one step size can
                     // collect several errors.
                     if (step.StepSize > stepMax)
                     {
-                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "StepSize", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, stepMax), StepId = step.Id });
+                        errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "StepSize", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, stepMax), StepId = step.Id });
                         isValid = false;
                     }
                 }
                 else
                 {
-                    errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "StepSize", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, stepMin), StepId = step.Id });
+                    errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "StepSize", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, stepMin), StepId = step.Id });
                     isValid = false;
                 }
             }
@@ -228,7 +228,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             // excitation up to 1000, while Bottom allows only 230 to 840.
             if (step is FluorometricMultiWLMeasurementStep)
             {
-                if (step.Reading == ReadingType.Top)
+                if (step.Reading == ReadingType.OnTop)
                 {
                     excitationWavelengthMin = 200;
                     excitationWavelengthMax = 1000;
@@ -253,7 +253,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             // Only the excitation minimum differs, 200 for Top and 230 for Bottom.
             if (step is FluorometricSpectrumMeasurementStep)
             {
-                if (step.Reading == ReadingType.Top)
+                if (step.Reading == ReadingType.OnTop)
                 {
                     excitationWavelengthMin = 200;
                     excitationWavelengthMax = 840;
@@ -293,12 +293,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             // check that all values have been entered
             if (step.Wavelengths == null || step.Wavelengths.Count == 0)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "Wavelengths", Message = VarioskanFlash_Domain.RulesErrorNoWavelengths, StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = VarioskanFlash_Domain.RulesErrorNoWavelengths, StepId = step.Id });
                 isValid = false;
             }
             else if (step.Wavelengths.Count > 5)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorTooManyWavelengths, 5), StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorTooManyWavelengths, 5), StepId = step.Id });
                 isValid = false;
             }
             else
@@ -332,13 +332,13 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             //check if the wavelength is equal or above the minimum
             if (excitationWavelength < 200)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, 200), StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, 200), StepId = step.Id });
                 isValid = false;
             }
             //check if the wavelength is lower or equal to the maximum
             if (excitationWavelength > 1000)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Suspect, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, 1000), StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, 1000), StepId = step.Id });
                 isValid = false;
             }
             return isValid;

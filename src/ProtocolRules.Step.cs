@@ -437,10 +437,10 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
         protected bool IsValidInstrumentTimeValue( TimeSpan span )
         {
-            // The time is valid only if it is a whole multiple of STEP_TIME_MULTIPLIER in
+            // The time is valid only if it is a whole multiple of TIME_RESOLUTION_MS in
             // milliseconds. The fraction of a millisecond is cut off before the remainder is
             // taken. The int cast can overflow for very long spans.
-            if( ( int )span.TotalMilliseconds % CommonConst.STEP_TIME_MULTIPLIER != 0)
+            if( ( int )span.TotalMilliseconds % CommonConst.TIME_RESOLUTION_MS != 0)
 	        {
                 return false;
             }
@@ -452,7 +452,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// </summary>
         protected int ToCentiSeconds( double milliSeconds, Round upDown = Round.Down )
         {
-            return CommonHelpers.ToCentiSeconds( milliSeconds, CommonConst.STEP_TIME_MULTIPLIER, upDown == Round.Down );
+            return CommonHelpers.ToCentiSeconds( milliSeconds, CommonConst.TIME_RESOLUTION_MS, upDown == Round.Down );
         }
 
         /// <summary>
@@ -461,12 +461,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// </summary>
         protected int ToCentiSeconds( TimeSpan? span )
         {
-            return CommonHelpers.ToCentiSeconds( span, CommonConst.STEP_TIME_MULTIPLIER );
+            return CommonHelpers.ToCentiSeconds( span, CommonConst.TIME_RESOLUTION_MS );
         }
 
-        protected int ToCentiSeconds( TimeSpan span )
+        protected static int ToCentiSeconds( TimeSpan span )
         {
-            return CommonHelpers.ToCentiSeconds( span, CommonConst.STEP_TIME_MULTIPLIER );
+            return CommonHelpers.ToCentiSeconds( span, CommonConst.TIME_RESOLUTION_MS );
         }
 
         /// <summary>
@@ -481,7 +481,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 // With a reduced fill volume plate this return decides the result on its own. The
                 // dispensing check below is never reached, so CanDispense is not asked.
-                return stepType != StepType.Dispensing &&
+                return stepType != StepType.Dispense &&
                        stepType != StepType.TRFMultiWL &&
                        stepType != StepType.TRFSpectrum &&
                        stepType != StepType.AlphaScreen &&
@@ -490,7 +490,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                        stepType != StepType.CellLocationAssay;
             }
 
-            if( stepType == StepType.Dispensing )
+            if( stepType == StepType.Dispense )
             {
                 // Dispensing is allowed only if every plate can dispense. With an empty plate
                 // list, All returns true.

@@ -10,7 +10,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
     /// <summary>
     /// Specific rules for the Varioskan Flash.
     /// </summary>
-    public class ProtocolRules : ReaderProtocolRules
+    public partial class ProtocolRules : ReaderProtocolRules
     {
         #region Constants
 
@@ -511,7 +511,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         // Looks only at top-level well steps with exactly one well and a block
                         // interval. Their block interval must equal the protocol's well interval
                         // when both are non-zero, compared in centiseconds.
-                        foreach (WellLoopStep wellLoop in protocol.ProtocolSteps.Where(x => x.Type == StepType.Well).Select(x => x as WellLoopStep).Where(
+                        foreach (WellLoopStep wellLoop in protocol.ProtocolSteps.Where(x => x.Type == StepType.WellLoop).Select(x => x as WellLoopStep).Where(
                             x => x.WellCount.HasValue && x.WellCount.Value == 1 && x.BlockInterval.HasValue))
                         {
                             int intervalOfBlockCs = ToCentiSeconds(wellLoop.BlockInterval);

@@ -1,4 +1,6 @@
 // Stand-in for the host platform (Brimerel.MIP.Platform.Domain) and the instrument, which can't be had: instrument procedures.
+using System.Collections.Generic;
+
 namespace Brimerel.MIP.Platform.Domain
 {
     public enum InstrumentAsyncProcedures
@@ -17,5 +19,21 @@ namespace Brimerel.MIP.Platform.Domain
     public interface IInstrumentProcedure
     {
         InstrumentAsyncProcedures Procedure { get; }
+    }
+
+    /// <summary>
+    /// The instrument as it stands when asked before a run.
+    /// </summary>
+    public interface IInstrument
+    {
+        bool IsPlateIn { get; }
+
+        bool IsWasteWellsInserted { get; }
+
+        uint PlateTrayCode { get; }
+
+        IEnumerable<IDispenserParameters> GetDispenserParameters();
+
+        IEnumerable<uint> GetPrimedDispensers();
     }
 }

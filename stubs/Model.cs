@@ -364,4 +364,47 @@ namespace Brimerel.MIP.Platform.Domain
             return 1;
         }
     }
+
+    public enum PreExecutionInformationType
+    {
+        Error
+    }
+
+    public class PreExecutionInformation
+    {
+        public PreExecutionInformation(PreExecutionInformationType type)
+        {
+            Type = type;
+        }
+
+        public PreExecutionInformationType Type { get; }
+
+        public string Message { get; set; }
+    }
+
+    /// <summary>
+    /// What the host asks the instrument before a run.
+    /// </summary>
+    public class PreExecutionCheckRequest
+    {
+        public bool AskMeasurementMethods { get; set; }
+
+        public bool CheckPlateSensing { get; set; }
+
+        public bool SetPlateMoveParameters { get; set; }
+
+        public uint PlateAcceleration { get; set; }
+
+        public uint SettleDelay { get; set; }
+
+        public bool AskTrayCode { get; set; }
+
+        public bool AskDispenserReport { get; set; }
+
+        public bool AskPrimedDispensers { get; set; }
+
+        public bool AskLuminoFilters { get; set; }
+
+        public bool AskLuminoModuleReport { get; set; }
+    }
 }

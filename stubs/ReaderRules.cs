@@ -112,4 +112,85 @@ namespace Brimerel.MIP.Reader.Domain
             return true;
         }
     }
+
+    /// <summary>
+    /// What a protocol holds, read from its steps.
+    /// </summary>
+    public static class ReaderProtocolExtensions
+    {
+        public static bool HasDispenseSteps(this Protocol protocol)
+        {
+            return protocol.GetDispenseSteps().Any();
+        }
+
+        public static IEnumerable<DispenseStep> GetDispenseSteps(this Protocol protocol)
+        {
+            return protocol.ProtocolSteps.OfType<DispenseStep>();
+        }
+
+        /// <summary>
+        /// True when a kinetic or well loop holds more than one dispense step.
+        /// </summary>
+        public static bool IsLoopWithMultipleDispenses(this Protocol protocol)
+        {
+            return protocol.ProtocolSteps.Where(s => s.Type == StepType.KineticLoop || s.Type == StepType.WellLoop).Any(loop =>
+            {
+                var children = new List<Step>();
+                protocol.GetChildren(loop, children, true, true, false);
+                return children.Count(c => c.Type == StepType.Dispense) > 1;
+            });
+        }
+
+        /// <summary>
+        /// True when the protocol has a luminometric measurement; it reads through the lumino module when a step reads
+        /// without filters, and through filters when a step has them.
+        /// </summary>
+        public static bool HasLuminometricMeasurement(this Protocol protocol, out bool hasLuminoModuleMeasurement, out bool hasFilterMeasurement)
+        {
+            var filterSteps = protocol.ProtocolSteps.OfType<LuminometricMeasurementStep>().Where(s => !s.Normal && s.Filters.Count > 0).ToList();
+            int luminometricSteps = protocol.ProtocolSteps.Count(s => s is LuminometricMeasurementStep || s is LuminometricSpectrumMeasurementStep);
+            hasFilterMeasurement = filterSteps.Count > 0;
+            hasLuminoModuleMeasurement = luminometricSteps > filterSteps.Count;
+            return luminometricSteps > 0;
+        }
+
+        public static IEnumerable<LuminometricFilter> GetLuminoFilters(this Protocol protocol)
+        {
+            return protocol.ProtocolSteps.OfType<LuminometricMeasurementStep>().Where(s => !s.Normal).SelectMany(s => s.Filters);
+        }
+
+        public static bool HasBottomOpticsMeasurement(this Protocol protocol)
+        {
+            return protocol.ProtocolSteps.OfType<MeasurementStep>().Any(s => s.IsBottomReading());
+        }
+    }
+
+    /// <summary>
+    /// Volumes dispensed into a well against its fill limit: WellVolume x the fill limit %. A dispense step inside a kinetic
+    /// loop counted by rounds dispenses once a round.
+    /// </summary>
+    public static class CumulativeDispenseCalculator
+    {
+        public static uint GetFreeVolume(Session session, uint wellMaxFillLimitPercent, DispenseStep step)
+        {
+            long used = session.Protocol.GetDispenseSteps().Where(s => s != step).Sum(s => GetDispensedVolume(s));
+            return (uint)Math.Max(0, GetFillLimit(session, wellMaxFillLimitPercent) - used);
+        }
+
+        public static bool IsOverflow(Session session, uint wellMaxFillLimitPercent)
+        {
+            return session.Protocol.GetDispenseSteps().Sum(s => GetDispensedVolume(s)) > GetFillLimit(session, wellMaxFillLimitPercent);
+        }
+
+        private static long GetFillLimit(Session session, uint wellMaxFillLimitPercent)
+        {
+            return (long)(session.PlateLayout.DefaultPlateTemplate.WellVolume * wellMaxFillLimitPercent / 100);
+        }
+
+        private static long GetDispensedVolume(DispenseStep step)
+        {
+            var loop = step.GetAncestor(StepType.KineticLoop, true) as KineticLoopStep;
+            return (long)step.Volume * (loop?.LoopCount ?? 1);
+        }
+    }
 }

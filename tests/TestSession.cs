@@ -20,7 +20,14 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Tests
             {
                 Instrument = new Instrument
                 {
-                    Name = "Reader", SerialNumber = "SN-7",
+                    Name = "Reader", SerialNumber = "SN-7", LuminoModuleCalibrated = true,
+                    MeasurementMethods = MeasurementMethods.Photometry | MeasurementMethods.Fluorometry | MeasurementMethods.Luminometry | MeasurementMethods.Bottom,
+                    MeasurementTechnologyTypes = MeasurementTechnologyTypes.TimeResolved,
+                    Dispensers =
+                    {
+                        new DispenserParameters { Dispenser = 1, SyringeSize = 1000, TipPosition = DispenserTipPosition.Left1 },
+                        new DispenserParameters { Dispenser = 2, SyringeSize = 5000, TipPosition = DispenserTipPosition.Central }
+                    },
                     PlateAdapter = new PlateAdapter { SupportsDispensing = true, TrayZHeight = 12m, PlateTemplates = new[] { template } }
                 },
                 PlateLayout = new PlateLayout { DefaultPlateTemplate = template, Plates = { new Plate { PlateTemplate = template } } },
@@ -29,6 +36,20 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Tests
             var creator = new DomainStepCreator();
             session.Protocol.ProtocolSteps.AddRange(stepTypes.Select(t => creator.CreateProtocolStep(t, new WellLocation[0], t.ToString())));
             return session;
+        }
+
+        public static T Step<T>(this Session session)
+            where T : ProtocolStep
+        {
+            return session.Protocol.ProtocolSteps.OfType<T>().First();
+        }
+
+        /// <summary>
+        /// Puts the child inside the parent step, a loop or an area.
+        /// </summary>
+        public static void Nest(this ProtocolStep child, ProtocolStep parent)
+        {
+            child.Parent = parent;
         }
     }
 }
