@@ -85,6 +85,41 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Example
             var rules = new ProtocolRules(session);
             ShowValidation(session, rules);
             ShowEditorLimits(session, rules);
+            ShowCheckBeforeRun(session, rules);
+        }
+
+        /// <summary>
+        /// The check before a run against a ready instrument, then against one with a dispenser not primed; then procedures.
+        /// </summary>
+        private static void ShowCheckBeforeRun(Session session, ProtocolRules rules)
+        {
+            Console.WriteLine();
+            Console.WriteLine("== Check before a run");
+            var engine = new ExecutionEngine
+            {
+                Instrument = new InstrumentState
+                {
+                    IsPlateIn = true, IsWasteWellsInserted = true, PlateTrayCode = 1,
+                    Dispensers = session.Instrument.Dispensers.Cast<IDispenserParameters>().ToList(),
+                    PrimedDispensers = { 1, 2 }
+                }
+            };
+            var checker = new PreExecutionChecker();
+            var information = new List<PreExecutionInformation>();
+            Console.WriteLine("Ready instrument passes: {0}", checker.CheckBeforeRun(engine, session, rules, true, information));
+            Console.WriteLine("The request asked for dispenser report {0}, primed dispensers {1}, tray code {2}",
+                engine.LastRequest.AskDispenserReport, engine.LastRequest.AskPrimedDispensers, engine.LastRequest.AskTrayCode);
+
+            engine.Instrument.PrimedDispensers.Remove(1);
+            Console.WriteLine("Dispenser 1 not primed passes: {0}", checker.CheckBeforeRun(engine, session, rules, true, information));
+            foreach (PreExecutionInformation info in information)
+            {
+                Console.WriteLine("    {0}: {1}", info.Type, info.Message);
+            }
+
+            engine.Execute(new LuminoModuleCalibrationProcedure("LM-0001"));
+            engine.Execute(new WashProcedure(new uint[] { 1, 2 }, 3, 10, InstrumentAsyncProcedures.Wash));
+            Console.WriteLine("Procedures run: " + string.Join(", ", engine.ExecutedProcedures.Select(p => p.Procedure)));
         }
 
         /// <summary>

@@ -193,4 +193,44 @@ namespace Brimerel.MIP.Reader.Domain
             return (long)step.Volume * (loop?.LoopCount ?? 1);
         }
     }
+
+    /// <summary>
+    /// The host's check before a run, for a reader's rules.
+    /// </summary>
+    public abstract class ReaderPreExecutionChecker<T>
+        where T : ReaderProtocolRules
+    {
+        /// <summary>
+        /// The host's check flow: the protocol check, the rules' request answered by the engine, the check against the
+        /// actual instrument, then the restore, whatever the outcome.
+        /// </summary>
+        public bool CheckBeforeRun(IExecutionEngine engine, Session session, T rules, bool checkPlateBeforeExecution, List<PreExecutionInformation> information)
+        {
+            try
+            {
+                if (!PreCheck(engine, session, rules, checkPlateBeforeExecution, information))
+                {
+                    return false;
+                }
+                engine.Answer(rules.GetPreExecutionCheckRequest(checkPlateBeforeExecution));
+                return Check(engine, session, rules, checkPlateBeforeExecution, information);
+            }
+            finally
+            {
+                Restore(engine, session, rules, checkPlateBeforeExecution);
+            }
+        }
+
+        protected abstract bool PreCheck(IExecutionEngine engine, Session session, T rules, bool checkPlateBeforeExecution, List<PreExecutionInformation> information);
+
+        // The host's generic checks, which the reader only chains to: they pass here.
+        protected virtual bool Check(IExecutionEngine engine, Session session, T rules, bool checkPlateBeforeExecution, List<PreExecutionInformation> information) => true;
+
+        protected abstract void Restore(IExecutionEngine engine, Session session, T rules, bool checkPlateBeforeExecution);
+
+        protected void ExecuteInstrumentProcedure(IInstrumentProcedure procedure, IExecutionEngine engine)
+        {
+            engine.Execute(procedure);
+        }
+    }
 }
