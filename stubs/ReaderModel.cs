@@ -56,11 +56,11 @@ namespace Brimerel.MIP.Reader.Domain
         REGULAR
     }
 
+    /// <summary>
+    /// A point of a well that a measurement reads.
+    /// </summary>
     public class WellPoint
     {
-        public int X { get; set; }
-
-        public int Y { get; set; }
     }
 
     /// <summary>

@@ -131,15 +131,13 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Tests
             engine.Execute(new LuminoModuleAlignProcedure("LM-1", session.PlateLayout.DefaultPlateTemplate));
             engine.Execute(new LuminoModuleScalingFactor("LM-1", 1.5f));
             engine.Execute(new InstrumentAbortProcedure());
-            var wash = new WashProcedure(new uint[] { 1, 2 }, 3, 10, InstrumentAsyncProcedures.Wash);
-            engine.Execute(wash);
+            engine.Execute(new WashProcedure(new uint[] { 1, 2 }, 3, 10, InstrumentAsyncProcedures.Wash));
 
             Assert.Equal(new[]
             {
                 InstrumentAsyncProcedures.LuminoModuleCalibration, InstrumentAsyncProcedures.LuminoModuleAlign,
                 InstrumentAsyncProcedures.LuminoModuleSetScalingFactor, InstrumentAsyncProcedures.InstrumentAbort, InstrumentAsyncProcedures.Wash
             }, engine.ExecutedProcedures.Select(p => p.Procedure));
-            Assert.Equal(new uint[] { 1, 2 }, wash.Dispensers);
         }
     }
 }

@@ -130,6 +130,29 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Tests
         }
 
         [Fact]
+        public void FilterAndWellIntervalsStartAtOneSampleAndOneWell()
+        {
+            Session session = TestSession.Create(StepType.Photometric);
+            var rules = new ProtocolRules(session);
+            var step = session.Step<PhotometricMultiWavelengthMeasurementStep>();
+
+            rules.GetFilterIntervalLimits(out TimeSpan min, out TimeSpan max, out bool zeroAllowed, out bool applicable, step.Id);
+            Assert.False(applicable);
+            rules.GetWellIntervalLimits(out min, out max, out zeroAllowed, out applicable, step.Id);
+            Assert.False(applicable);
+
+            step.Wavelengths.Add(new PhotometricWavelength { Wavelength = 450 });
+            step.MeasureGroupSize = 8;
+            Assert.True(rules.GetFilterIntervalLimits(out min, out max, out zeroAllowed, out applicable, step.Id));
+            Assert.Equal((true, step.SamplingTime.Value), (applicable, min));
+            Assert.False(rules.IsFilterIntervalValid(min - TimeSpan.FromMilliseconds(10), step.Id, new List<ValidationError>()));
+            Assert.True(rules.GetWellIntervalLimits(out TimeSpan wellMin, out max, out zeroAllowed, out applicable, step.Id));
+            Assert.True(applicable && wellMin >= 2 * min);
+            Assert.True(rules.IsWellIntervalValid(wellMin, step.Id, new List<ValidationError>()));
+            Assert.False(rules.IsWellIntervalValid(wellMin - TimeSpan.FromMilliseconds(10), step.Id, new List<ValidationError>()));
+        }
+
+        [Fact]
         public void KineticAndGroupIntervalsApplyOnlyWhereTheyExist()
         {
             Session session = TestSession.Create(StepType.Photometric);
@@ -202,7 +225,14 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Tests
             fluorometric.Reading = ReadingType.Bottom;
             Assert.True(rules.IsBottomOpticsMeasurementsInCurrentProtocol());
             Assert.True(rules.GetMultiPointControlVisibility(fluorometric.Id));
+            Assert.False(rules.GetFluoroSpotEquivalentMeasurementControlVisibility(fluorometric.Id));
+            session.PlateLayout.DefaultPlateTemplate.IsFluoroSpotEquivalentMeasurementEnabled = true;
+            Assert.False(rules.GetFluoroSpotEquivalentMeasurementControlVisibility(fluorometric.Id));
+            fluorometric.Reading = ReadingType.OnTop;
+            Assert.True(rules.GetFluoroSpotEquivalentMeasurementControlVisibility(fluorometric.Id));
             rules.GetMeasureGroupSizeLimits(out int min, out int max);
+            Assert.Equal((1, 96), (min, max));
+            rules.GetWellCountLimits(out min, out max);
             Assert.Equal((1, 96), (min, max));
             rules.GetKineticLoopLimits(out min, out max);
             Assert.Equal((2, 1000), (min, max));
