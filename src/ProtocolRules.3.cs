@@ -492,8 +492,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 			return result;
 		}
 		/// <summary>
-		/// Validates a fluorometric multi-wavelength step. Availability here is checked against the
-		/// fluorometry method. Any bottom-reading failure returns at once.
+		/// Validates a fluorometric multi-wavelength step. Any bottom-reading failure returns at once.
 		/// </summary>
 		protected bool ValidateFluorometricMultiWLMeasurement(FluorometricMultiWLMeasurementStep step, List<ValidationError> errors)
 		{
@@ -511,7 +510,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 errors.Add(item);
                 return false;
             }
-            else if (step.Reading == ReadingType.Bottom && !InstrumentCapability.AvailableMeasurementMethods.IsMeasurementMethodIncluded(MeasurementMethods.Fluorometry))
+            else if (step.Reading == ReadingType.Bottom && !InstrumentCapability.AvailableMeasurementMethods.IsMeasurementMethodIncluded(MeasurementMethods.Bottom))
             {
                 ValidationError item = new ValidationError
                 {
@@ -559,7 +558,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 errors.Add(item);
                 return false;
             }
-            else if (step.Reading == ReadingType.Bottom && !InstrumentCapability.AvailableMeasurementMethods.IsMeasurementMethodIncluded(MeasurementMethods.Fluorometry))
+            else if (step.Reading == ReadingType.Bottom && !InstrumentCapability.AvailableMeasurementMethods.IsMeasurementMethodIncluded(MeasurementMethods.Bottom))
             {
                 ValidationError item = new ValidationError
                 {
