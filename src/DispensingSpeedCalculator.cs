@@ -24,15 +24,15 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         {
             // Slope, start speed and cutoff speed are fixed for every selection, syringe and tip;
             // only the top speed and the aspirate speed vary.
-            slope = 20;
-            startSpeed = 1000;
+            slope = CommonConst.DISPENSER_SLOPE;
+            startSpeed = CommonConst.DISPENSER_START_SPEED;
             // Throws for any syringe size other than 1000 or 5000 or any tip type other than 25 or
             // 40, so no out value is usable after a failure.
             topSpeed = ConvertSelectionToStepsPerSecond(speed, syringeSize, tipType);
             // Aspirate speed depends only on the syringe size, not on the tip or the selected
             // speed.
             aspirateSpeed = GetAspirateSpeed(syringeSize);            
-            cutoffSpeed = 2700;
+            cutoffSpeed = CommonConst.CUTOFF_SPEED;
         }
 
         /// <summary>
@@ -42,10 +42,10 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// <returns>aspirate speed</returns>
         public static uint GetAspirateSpeed(uint syringeSize)
         {
-            if (syringeSize == 1000)
-                return 1500;
-            if (syringeSize == 5000)
-                return 300;
+            if (syringeSize == CommonConst.SYRINGE_1000)
+                return CommonConst.ASPIRATE_SPEED_SYRINGE_1000;
+            if (syringeSize == CommonConst.SYRINGE_5000)
+                return CommonConst.ASPIRATE_SPEED_SYRINGE_5000;
             // Any size other than 1000 or 5000 is rejected, including zero.
             throw new Exception(string.Format("Invalid syringe size {0}", syringeSize));
         }
@@ -64,31 +64,31 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             uint steps = 0; 
             // Lookup is syringe size first, then tip type; each pair has five steps ordered from
             // VerySlow to VeryFast.
-            if (syringeSize == 1000)
+            if (syringeSize == CommonConst.SYRINGE_1000)
             {
                 // For the 1000 syringe with tip 40 the values grow linearly: VerySlow 580 is one
                 // unit, Slow is 2x, Medium 4x, Fast 7x and VeryFast 10x (5800).
-                if (tipType == 40)
+                if (tipType == CommonConst.TIP_40)
                 {
                     switch (speed)
                     {
-                        case DispensingSpeedSelection.VerySlow: steps = 580; break;
-                        case DispensingSpeedSelection.Slow: steps = 1160; break;
-                        case DispensingSpeedSelection.Medium: steps = 2320; break;
-                        case DispensingSpeedSelection.Fast: steps = 4060; break;
-                        case DispensingSpeedSelection.VeryFast: steps = 5800; break;
+                        case DispensingSpeedSelection.VerySlow: steps = CommonConst.DISPENSING_SPEED_SYRINGE_1000_TIP_40_LOW; break;
+                        case DispensingSpeedSelection.Slow: steps = CommonConst.DISPENSING_SPEED_SYRINGE_1000_TIP_40_MEDIUM_LOW; break;
+                        case DispensingSpeedSelection.Medium: steps = CommonConst.DISPENSING_SPEED_SYRINGE_1000_TIP_40_MEDIUM; break;
+                        case DispensingSpeedSelection.Fast: steps = CommonConst.DISPENSING_SPEED_SYRINGE_1000_TIP_40_MEDIUM_HIGH; break;
+                        case DispensingSpeedSelection.VeryFast: steps = CommonConst.DISPENSING_SPEED_SYRINGE_1000_TIP_40_HIGH; break;
                     }
                 }
-                else if (tipType == 25)
+                else if (tipType == CommonConst.TIP_25)
                 {
                     // Same 1:2:4:7:10 ratio rounded to whole steps: 227 x 10 is about 2266.
                     switch (speed)
                     {
-                        case DispensingSpeedSelection.VerySlow: steps = 227; break;
-                        case DispensingSpeedSelection.Slow: steps = 453; break;
-                        case DispensingSpeedSelection.Medium: steps = 906; break;
-                        case DispensingSpeedSelection.Fast: steps = 1586; break;
-                        case DispensingSpeedSelection.VeryFast: steps = 2266; break;
+                        case DispensingSpeedSelection.VerySlow: steps = CommonConst.DISPENSING_SPEED_SYRINGE_1000_TIP_25_LOW; break;
+                        case DispensingSpeedSelection.Slow: steps = CommonConst.DISPENSING_SPEED_SYRINGE_1000_TIP_25_MEDIUM_LOW; break;
+                        case DispensingSpeedSelection.Medium: steps = CommonConst.DISPENSING_SPEED_SYRINGE_1000_TIP_25_MEDIUM; break;
+                        case DispensingSpeedSelection.Fast: steps = CommonConst.DISPENSING_SPEED_SYRINGE_1000_TIP_25_MEDIUM_HIGH; break;
+                        case DispensingSpeedSelection.VeryFast: steps = CommonConst.DISPENSING_SPEED_SYRINGE_1000_TIP_25_HIGH; break;
                     }
                 }
                 else
@@ -98,32 +98,32 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     throw new Exception(string.Format("Invalid tip type {0}", tipType));
                 }
             }
-            else if (syringeSize == 5000)
+            else if (syringeSize == CommonConst.SYRINGE_5000)
             {
                 // The 5000 syringe with tip 40 gives exactly one fifth of the 1000 syringe values
                 // (580 / 5 = 116), matching the five times larger volume per step.
-                if (tipType == 40)
+                if (tipType == CommonConst.TIP_40)
                 {
                     switch (speed)
                     {
-                        case DispensingSpeedSelection.VerySlow: steps = 116; break;
-                        case DispensingSpeedSelection.Slow: steps = 232; break;
-                        case DispensingSpeedSelection.Medium: steps = 464; break;
-                        case DispensingSpeedSelection.Fast: steps = 812; break;
-                        case DispensingSpeedSelection.VeryFast: steps = 1160; break;
+                        case DispensingSpeedSelection.VerySlow: steps = CommonConst.DISPENSING_SPEED_SYRINGE_5000_TIP_40_LOW; break;
+                        case DispensingSpeedSelection.Slow: steps = CommonConst.DISPENSING_SPEED_SYRINGE_5000_TIP_40_MEDIUM_LOW; break;
+                        case DispensingSpeedSelection.Medium: steps = CommonConst.DISPENSING_SPEED_SYRINGE_5000_TIP_40_MEDIUM; break;
+                        case DispensingSpeedSelection.Fast: steps = CommonConst.DISPENSING_SPEED_SYRINGE_5000_TIP_40_MEDIUM_HIGH; break;
+                        case DispensingSpeedSelection.VeryFast: steps = CommonConst.DISPENSING_SPEED_SYRINGE_5000_TIP_40_HIGH; break;
                     }
                 }
-                else if (tipType == 25)
+                else if (tipType == CommonConst.TIP_25)
                 {
                     // The ratios here are not exact: VerySlow is 50 rather than half of Slow (91),
                     // so keep these values as a table rather than deriving them.
                     switch (speed)
                     {
-                        case DispensingSpeedSelection.VerySlow: steps = 50; break;
-                        case DispensingSpeedSelection.Slow: steps = 91; break;
-                        case DispensingSpeedSelection.Medium: steps = 181; break;
-                        case DispensingSpeedSelection.Fast: steps = 317; break;
-                        case DispensingSpeedSelection.VeryFast: steps = 453; break;
+                        case DispensingSpeedSelection.VerySlow: steps = CommonConst.DISPENSING_SPEED_SYRINGE_5000_TIP_25_LOW; break;
+                        case DispensingSpeedSelection.Slow: steps = CommonConst.DISPENSING_SPEED_SYRINGE_5000_TIP_25_MEDIUM_LOW; break;
+                        case DispensingSpeedSelection.Medium: steps = CommonConst.DISPENSING_SPEED_SYRINGE_5000_TIP_25_MEDIUM; break;
+                        case DispensingSpeedSelection.Fast: steps = CommonConst.DISPENSING_SPEED_SYRINGE_5000_TIP_25_MEDIUM_HIGH; break;
+                        case DispensingSpeedSelection.VeryFast: steps = CommonConst.DISPENSING_SPEED_SYRINGE_5000_TIP_25_HIGH; break;
                     }
                 }
                 else

@@ -38,7 +38,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         ShakeEnd = ShakeEndType.ALWAYS_STOP_AFTER_END_LOOP,
                         OnTime = CommonConst.SHAKE_ON_TIME_DEFAULT,
                         OffTime = CommonConst.SHAKE_OFF_TIME_DEFAULT,
-                        Frequency = 600,
+                        Frequency = CommonConst.DEFAULT_SHAKING_FREQUENCY_RPM,
                         Force = ShakingForce.Medium
                     };
                     break;
@@ -47,10 +47,10 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     {
                         Id = Guid.NewGuid(),
                         Name = name,
-                        LoopCount = 10,
+                        LoopCount = CommonConst.DEFAULT_KINETIC_LOOP_COUNT,
                         IterationInterval = CommonConst.DEFAULT_KINETIC_INTERVAL,
                         TotalDuration = CommonConst.GENERAL_STEP_DEFAULT_DURATION,
-                        ShakeFrequency = 600,
+                        ShakeFrequency = CommonConst.DEFAULT_SHAKING_FREQUENCY_RPM,
                         ShakeForce = ShakingForce.Medium,
                         ShakeOnTime = CommonConst.SHAKE_ON_TIME_DEFAULT,
                         ShakeOffTime = CommonConst.SHAKE_OFF_TIME_DEFAULT
@@ -79,8 +79,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
                     // The cast is safe because newStep was just created as this type; the default
                     // excitation/emission pair is 485/520 nm.
-                    var member = ((FluorometricMultiWLMeasurementStep)newStep).Wavelengths;
-                    member.Add(new FluorometricWavelengthPair { Id = Guid.NewGuid(), ExcitationWavelength = 485, EmissionWavelength = 520 });
+                    ((FluorometricMultiWLMeasurementStep)newStep).Wavelengths.Add(new FluorometricWavelengthPair { Id = Guid.NewGuid(), ExcitationWavelength = CommonConst.FLUOROMETRIC_MULTIWL_EXCITATION_DEFAULT_NM_UI, EmissionWavelength = CommonConst.FLUOROMETRIC_MULTIWL_EMISSION_DEFAULT_NM_UI });
                     break;
                 case StepType.FluorometricSpectrum:
                     // The spectrum defaults put the fixed excitation at 450 nm, below the 470 to
@@ -93,10 +92,10 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         KineticCount = 1,
                         SamplingTime = CommonConst.FLUOROMETRIC_SPECTRUM_SAMPLING_TIME_DEFAULT,
                         FixedWavelengthType = WavelengthType.EXCITATION,
-                        FixedWavelength = 450,
-                        StartWavelength = 470,
-                        EndWavelength = 600,
-                        StepSize = 1,
+                        FixedWavelength = CommonConst.FLUOROMETRIC_SPECTRUM_DEFAULT_FIXED_WAVELENGTH_NM,
+                        StartWavelength = CommonConst.FLUOROMETRIC_SPECTRUM_WAVELENGTH_DEFAULT_START_MIN_NM,
+                        EndWavelength = CommonConst.FLUOROMETRIC_SPECTRUM_WAVELENGTH_DEFAULT_END_MIN_NM,
+                        StepSize = CommonConst.FLUOROMETRIC_SPECTRUM_WAVELENGTH_STEP_DEFAULT_NM,
                         ExcitationBandwidth = BandwidthSelection.WIDE,
                         DynamicRange = DynamicRangeType.REGULAR,
                         Reading = ReadingType.OnTop
@@ -121,9 +120,9 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         Name = name,
                         MeasureGroupSize = measureGroupSize,
                         KineticCount = 1,
-                        StartWavelength = 500,
-                        EndWavelength = 670,
-                        StepSize = 1,
+                        StartWavelength = CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_START_DEFAULT_NM,
+                        EndWavelength = CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_END_DEFAULT_NM,
+                        StepSize = CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_STEP_DEFAULT_NM,
                         SamplingTime = CommonConst.LUMINOMETRIC_SPECTRUM_SAMPLING_TIME_DEFAULT
                     };
                     break;
@@ -138,8 +137,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     };
 
                     // Photometric multi-wavelength steps start with a single 260 nm wavelength.
-                    var memberPhotometric = ((PhotometricMultiWavelengthMeasurementStep)newStep).Wavelengths;
-                    memberPhotometric.Add(new PhotometricWavelength { Id = Guid.NewGuid(), Wavelength = 260 });
+                    ((PhotometricMultiWavelengthMeasurementStep)newStep).Wavelengths.Add(new PhotometricWavelength { Id = Guid.NewGuid(), Wavelength = CommonConst.PHOTOMETRIC_MULTIWL_EXCITATION_DEFAULT_NM_UI });
                     break;
                 case StepType.PhotometricSpectrum:
                     newStep = new PhotometricSpectrumMeasurementStep
@@ -148,9 +146,9 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         Name = name,
                         MeasureGroupSize = measureGroupSize,
                         KineticCount = 1,
-                        StartWavelength = 300,
-                        EndWavelength = 800,
-                        StepSize = 1,
+                        StartWavelength = CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_START_DEFAULT_NM,
+                        EndWavelength = CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_END_DEFAULT_NM,
+                        StepSize = CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_STEP_DEFAULT_NM,
                         SamplingTime = CommonConst.PHOTOMETRIC_SPECTRUM_SAMPLING_TIME_DEFAULT
                     };
                     break;
@@ -168,10 +166,9 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         ExcitationBandwidth = BandwidthSelection.NARROW,
                     };
 
-                    var memberTrf = ((TRFMultiWLMeasurementStep)newStep).Wavelengths;
                     // Default time-resolved pair is 340/615 nm with delay 200 and integration
                     // 1000, the same timing as the TRF spectrum default below.
-                    memberTrf.Add(new TRFWavelengthPair { Id = Guid.NewGuid(), ExcitationWavelength = 340, EmissionWavelength = 615, Delay = 200, Integration = 1000 });
+                    ((TRFMultiWLMeasurementStep)newStep).Wavelengths.Add(new TRFWavelengthPair { Id = Guid.NewGuid(), ExcitationWavelength = CommonConst.TRF_MULTIWL_EXCITATION_DEFAULT_NM, EmissionWavelength = CommonConst.TRF_MULTIWL_EMISSION_DEFAULT_NM, Delay = CommonConst.TRF_MULTIWL_DELAY_TIME_DEFAULT_MICROSECONDS, Integration = CommonConst.TRF_MULTIWL_INTEGRATION_TIME_DEFAULT_MICROSECONDS });
                     break;
                 case StepType.TRFSpectrum:
                     newStep = new TRFSpectrumMeasurementStep
@@ -183,12 +180,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         SamplingTime = CommonConst.TRF_SPECTRUM_SAMPLING_TIME_DEFAULT,
                         Reading = ReadingType.OnTop,
                         FixedWavelengthType = WavelengthType.EXCITATION,
-                        FixedWavelength = 340,
-                        StartWavelength = 550,
-                        EndWavelength = 660,
-                        StepSize = 1,
-                        Delay = 200,
-                        Integration = 1000,
+                        FixedWavelength = CommonConst.TRF_SPECTRUM_DEFAULT_FIXED_WAVELENGTH_NM,
+                        StartWavelength = CommonConst.TRF_SPECTRUM_WAVELENGTH_DEFAULT_START_NM,
+                        EndWavelength = CommonConst.TRF_SPECTRUM_WAVELENGTH_DEFAULT_END_NM,
+                        StepSize = CommonConst.TRF_SPECTRUM_WAVELENGTH_STEP_DEFAULT_NM,
+                        Delay = CommonConst.TRF_SPECTRUM_DELAY_TIME_DEFAULT_MICROSECONDS,
+                        Integration = CommonConst.TRF_SPECTRUM_INTEGRATION_TIME_DEFAULT_MICROSECONDS,
                         DynamicRange = DynamicRangeType.REGULAR,
                         ExcitationBandwidth = BandwidthSelection.NARROW,
                     };

@@ -55,9 +55,9 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         {
             // Values are in hundredths of a degree: default 200 is 2.00 C, range 1.00 to 4.50 C as
             // returned.
-            defaultValue = 200;
-            min = 100;
-            max = 450;
+            defaultValue = CommonConst.DEFAULT_MONITORING_TEMPERATURE_CENTICELSIUS;
+            min = CommonConst.MINIMUM_MONITORING_TEMPERATURE_CENTICELSIUS;
+            max = CommonConst.MAXIMUM_MONITORING_TEMPERATURE_CENTICELSIUS;
             return true;
         }
 
@@ -69,7 +69,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         {
             // These two sizes are the only ones the pullback, volume range and speed methods
             // accept.
-            return new List<uint>{1000, 5000};
+            return new List<uint>{CommonConst.SYRINGE_1000, CommonConst.SYRINGE_5000};
         }
 
         /// <summary>
@@ -81,12 +81,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         {
             switch (syringeSize)
             {
-                case 1000:
+                case CommonConst.SYRINGE_1000:
                     // Pullback for the 1000 syringe goes 0 to 10 in steps of 1, and the 5000
                     // syringe gives 0, 5 and 10; the defaults below (2 and 5) are members of these
                     // lists.
                     return new List<uint> { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 };
-                case 5000:
+                case CommonConst.SYRINGE_5000:
                     return new List<uint> { 0, 5, 10 };
                 default:
                     // Unlike GetDispensingVolumeRangeFromSyringeSize, an unknown size here throws
@@ -104,9 +104,9 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         {
             switch (syringeSize)
             {
-                case 1000:
+                case CommonConst.SYRINGE_1000:
                     return 2;
-                case 5000:
+                case CommonConst.SYRINGE_5000:
                     return 5;
                 default:
                     throw new Exception("Device doesn't support syringe size " + syringeSize);
@@ -124,12 +124,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         public override bool GetDispenserPrimingVolumeRange(out uint min, out uint max, out uint stepSize,
             out uint defaultValue, bool prime)
         {
-            min = 100;
-            max = 5000;
+            min = CommonConst.PRIMING_VOLUME_MIN_MICROLITER;
+            max = CommonConst.PRIMING_VOLUME_MAX_MICROLITER;
             // Priming defaults to 1500 and serial number reading to 800; both lie within 100 to
             // 5000 and are multiples of the 100 step.
-            defaultValue = (uint)(prime ? 1500 : 800);
-            stepSize = 100;
+            defaultValue = prime ? CommonConst.PRIMING_VOLUME_DEFAULT_MICROLITER : CommonConst.EMPTY_VOLUME_DEFAULT_MICROLITER;
+            stepSize = CommonConst.PRIMING_VOLUME_INCREMENT;
 
             return true;
         }
@@ -268,7 +268,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         {
             // Accepts one or more printable ASCII characters from space to tilde except 0x26, the
             // ampersand; an empty string does not match.
-            return "^[\\x20-\\x25\\x27-\\x7E]+$";
+            return CommonConst.INSTRUMENT_STRING_VALIDATION_REGEXP;
         }
 
         /// <summary>

@@ -22,13 +22,13 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// Well interval runs from 10 to 60000 ms in 10 ms steps, giving 6000 selectable values;
         /// the default equals the minimum.
         /// </summary>
-        public int WellIntervalMsMin => 10;
+        public int WellIntervalMsMin => CommonConst.MINIMUM_WELL_INTERVAL_MILLISECONDS;
 
-        public int WellIntervalMsMax => 60000;
+        public int WellIntervalMsMax => CommonConst.MAXIMUM_WELL_INTERVAL_MILLISECONDS;
 
-        public int WellIntervalMsDefault => 10;
+        public int WellIntervalMsDefault => CommonConst.DEFAULT_WELL_INTERVAL_MILLISECONDS;
 
-        public int WellIntervalMsStep => 10;
+        public int WellIntervalMsStep => CommonConst.WELL_INTERVAL_STEP_MILLISECONDS;
 
         public bool IsSamplingTimeAdjustable => true;
 
@@ -44,7 +44,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
         public bool IsShakeFrequencySelectable => true;
 
-        public int DefaultShakeSpeedRPM => 600;
+        public int DefaultShakeSpeedRPM => CommonConst.DEFAULT_SHAKING_FREQUENCY_RPM;
 
         public bool IsShakingForceSelectable => true;
 
@@ -57,7 +57,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// <summary>
         /// Upper fill limit applied to a well.
         /// </summary>
-        public uint WellMaxFillLimit => 80U;
+        public uint WellMaxFillLimit => CommonConst.DISPENSING_WELL_VOLUME_LIMIT_PERCENT;
 
         public bool IsFilterPairs => false;
 

@@ -167,7 +167,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
                 // The sign is dropped through Math.Abs below, so a descending scan is accepted.
                 // For example, start 500 and end 400 give -100, which is checked as 100.
-                var range = (int)(step.EndWavelength.Value - step.StartWavelength.Value);
+                var range = step.EndWavelength.Value - step.StartWavelength.Value;
                 if (Math.Abs(range) == 0)
                 {
                     errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "EndWavelength", Message = VarioskanFlash_Domain.RulesErrorWavelengthStartEqEnd, StepId = step.Id });
@@ -230,20 +230,20 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 if (step.Reading == ReadingType.OnTop)
                 {
-                    excitationWavelengthMin = 200;
-                    excitationWavelengthMax = 1000;
-                    emissionWavelengthMin = 270;
-                    emissionWavelengthMax = 840;
+                    excitationWavelengthMin = CommonConst.FLUOROMETRIC_MULTIWL_ABOVE_PLATE_EXCITATION_MIN_NM_UI;
+                    excitationWavelengthMax = CommonConst.FLUOROMETRIC_MULTIWL_ABOVE_PLATE_EXCITATION_MAX_NM_UI;
+                    emissionWavelengthMin = CommonConst.FLUOROMETRIC_MULTIWL_ABOVE_PLATE_EMISSION_MIN_NM_UI;
+                    emissionWavelengthMax = CommonConst.FLUOROMETRIC_MULTIWL_ABOVE_PLATE_EMISSION_MAX_NM_UI;
                     stepWavelengthMin = 0;
                     stepWavelengthMax = 0;
                     return;
                 }
                 else if (step.Reading == ReadingType.Bottom)
                 {
-                    excitationWavelengthMin = 230;
-                    excitationWavelengthMax = 840;
-                    emissionWavelengthMin = 270;
-                    emissionWavelengthMax = 840;
+                    excitationWavelengthMin = CommonConst.FLUOROMETRIC_MULTIWL_BELOW_PLATE_EXCITATION_MIN_NM_UI;
+                    excitationWavelengthMax = CommonConst.FLUOROMETRIC_MULTIWL_BELOW_PLATE_EXCITATION_MAX_NM_UI;
+                    emissionWavelengthMin = CommonConst.FLUOROMETRIC_MULTIWL_BELOW_PLATE_EMISSION_MIN_NM_UI;
+                    emissionWavelengthMax = CommonConst.FLUOROMETRIC_MULTIWL_BELOW_PLATE_EMISSION_MAX_NM_UI;
                     stepWavelengthMin = 0;
                     stepWavelengthMax = 0;
                     return;
@@ -255,22 +255,22 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 if (step.Reading == ReadingType.OnTop)
                 {
-                    excitationWavelengthMin = 200;
-                    excitationWavelengthMax = 840;
-                    emissionWavelengthMin = 270;
-                    emissionWavelengthMax = 840;
-                    stepWavelengthMin = 1;
-                    stepWavelengthMax = 100;
+                    excitationWavelengthMin = CommonConst.FLUOROMETRIC_SPECTRUM_ABOVE_PLATE_EXCITATION_MIN_NM_UI;
+                    excitationWavelengthMax = CommonConst.FLUOROMETRIC_SPECTRUM_ABOVE_PLATE_EXCITATION_MAX_NM_UI;
+                    emissionWavelengthMin = CommonConst.FLUOROMETRIC_SPECTRUM_ABOVE_PLATE_EMISSION_MIN_NM_UI;
+                    emissionWavelengthMax = CommonConst.FLUOROMETRIC_SPECTRUM_ABOVE_PLATE_EMISSION_MAX_NM_UI;
+                    stepWavelengthMin = CommonConst.FLUOROMETRIC_SPECTRUM_ABOVE_PLATE_WAVELENGTH_STEP_MIN_NM;
+                    stepWavelengthMax = CommonConst.FLUOROMETRIC_SPECTRUM_ABOVE_PLATE_WAVELENGTH_STEP_MAX_NM;
                     return;
                 }
                 else if (step.Reading == ReadingType.Bottom)
                 {
-                    excitationWavelengthMin = 230;
-                    excitationWavelengthMax = 840;
-                    emissionWavelengthMin = 270;
-                    emissionWavelengthMax = 840;
-                    stepWavelengthMin = 1;
-                    stepWavelengthMax = 100;
+                    excitationWavelengthMin = CommonConst.FLUOROMETRIC_SPECTRUM_BELOW_PLATE_EXCITATION_MIN_NM_UI;
+                    excitationWavelengthMax = CommonConst.FLUOROMETRIC_SPECTRUM_BELOW_PLATE_EXCITATION_MAX_NM_UI;
+                    emissionWavelengthMin = CommonConst.FLUOROMETRIC_SPECTRUM_BELOW_PLATE_EMISSION_MIN_NM_UI;
+                    emissionWavelengthMax = CommonConst.FLUOROMETRIC_SPECTRUM_BELOW_PLATE_EMISSION_MAX_NM_UI;
+                    stepWavelengthMin = CommonConst.FLUOROMETRIC_SPECTRUM_BELOW_PLATE_WAVELENGTH_STEP_MIN_NM;
+                    stepWavelengthMax = CommonConst.FLUOROMETRIC_SPECTRUM_BELOW_PLATE_WAVELENGTH_STEP_MAX_NM;
                     return;
                 }
             }
@@ -296,9 +296,9 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = VarioskanFlash_Domain.RulesErrorNoWavelengths, StepId = step.Id });
                 isValid = false;
             }
-            else if (step.Wavelengths.Count > 5)
+            else if (step.Wavelengths.Count > CommonConst.PHOTOMETRIC_MULTIWL_MAX_NUMBER_OF_WAVELENGTHS)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorTooManyWavelengths, 5), StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorTooManyWavelengths, CommonConst.PHOTOMETRIC_MULTIWL_MAX_NUMBER_OF_WAVELENGTHS), StepId = step.Id });
                 isValid = false;
             }
             else
@@ -330,15 +330,15 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         {
             bool isValid = true;
             //check if the wavelength is equal or above the minimum
-            if (excitationWavelength < 200)
+            if (excitationWavelength < CommonConst.PHOTOMETRIC_MULTIWL_EXCITATION_MIN_NM_UI)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, 200), StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, CommonConst.PHOTOMETRIC_MULTIWL_EXCITATION_MIN_NM_UI), StepId = step.Id });
                 isValid = false;
             }
             //check if the wavelength is lower or equal to the maximum
-            if (excitationWavelength > 1000)
+            if (excitationWavelength > CommonConst.PHOTOMETRIC_MULTIWL_EXCITATION_MAX_NM_UI)
             {
-                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, 1000), StepId = step.Id });
+                errors.Add(new ValidationError { Category = ValidationErrorCategory.Input, Severity = Severity.Error, Property = "Wavelengths", Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, CommonConst.PHOTOMETRIC_MULTIWL_EXCITATION_MAX_NM_UI), StepId = step.Id });
                 isValid = false;
             }
             return isValid;

@@ -45,7 +45,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 // The effective minimum is 2. A count of 0 is not caught by this check and is left
                 // to the duration check above.
-                int minLoopCount = Math.Max(1, 2);
+                int minLoopCount = Math.Max(CommonConst.MINIMUM_KINETIC_LOOP_COUNT, CommonConst.MINIMUM_KINETIC_LOOP_COUNT_UI);
                 // A nullable comparison is false when the value is null, so only positive counts
                 // below the minimum are reported.
                 if (step.LoopCount > 0 && step.LoopCount < minLoopCount)
@@ -64,7 +64,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
                 // The effective maximum is 1000 iterations. It is also passed to the sample-count
                 // warning message below.
-                int maxLoopCount = Math.Min(65535, 1000);
+                int maxLoopCount = Math.Min(CommonConst.MAXIMUM_KINETIC_LOOP_COUNT, CommonConst.MAXIMUM_KINETIC_LOOP_COUNT_UI);
                 if (step.LoopCount > maxLoopCount)
                 {
                     errors.Add(
@@ -118,10 +118,10 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                             // sample at time zero. For example, 60000 ms total with a 1000 ms
                             // interval gives 60000 / 1000 + 1 = 61. Integer division drops any
                             // partial last interval, so 2500 / 1000 + 1 = 3.
-                            int kineticLoopDurationMs = (totalDurationInt / iterationIntervalInt) + 1;
+                            int numberOfSamples = (totalDurationInt / iterationIntervalInt) + 1;
                             // Too many samples only raises a warning, so validationIsOK is left
                             // unchanged and the step can still run.
-                            if (totalDurationInt > 0 && iterationIntervalInt > 0 && kineticLoopDurationMs > 1000)
+                            if (totalDurationInt > 0 && iterationIntervalInt > 0 && numberOfSamples > CommonConst.MAXIMUM_KINETIC_LOOP_COUNT_UI)
                             {
                                 errors.Add(
                                     new ValidationError
@@ -129,7 +129,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                                         Category = ValidationErrorCategory.GeneralKineticLoop,
                                         Severity = Severity.Warning,
                                         Property = "TotalDuration",
-                                         Message = string.Format(VarioskanFlash_Domain.RulesErrorKineticLoopCountTooBig, maxLoopCount, kineticLoopDurationMs),
+                                         Message = string.Format(VarioskanFlash_Domain.RulesErrorKineticLoopCountTooBig, maxLoopCount, numberOfSamples),
                                         StepId = step.Id
                                     });
                             }
@@ -246,20 +246,20 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                                 // This uses ShakeFrequency.Value directly, while the amplitude
                                 // above uses GetShakeSpeedRpm(). The frequency must therefore have
                                 // a value whenever background shaking and a force are set.
-                                this.GetAvailableShakeForceSelections(step.ShakeFrequency.Value, out bool available1MM, out bool available2MM, out bool available3MM);
+                                this.GetAvailableShakeForceSelections(step.ShakeFrequency.Value, out bool low, out bool medium, out bool high);
                                 bool invalidForce = false;
                                 // A force value not listed here leaves invalidForce false, so it
                                 // is not checked against the plate.
                                 switch (step.ShakeForce)
                                 {
                                     case ShakingForce.High:
-                                        invalidForce = !available3MM;
+                                        invalidForce = !high;
                                         break;
                                     case ShakingForce.Medium:
-                                        invalidForce = !available2MM;
+                                        invalidForce = !medium;
                                         break;
                                     case ShakingForce.Low:
-                                        invalidForce = !available1MM;
+                                        invalidForce = !low;
                                         break;
                                 }
 
@@ -278,7 +278,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                                 }
 
                                 // Here the speed is valid, but not with any plate.
-                                if (!available1MM && !available2MM && !available3MM)
+                                if (!low && !medium && !high)
                                 {
                                     errors.Add(
                                         new ValidationError
@@ -399,14 +399,14 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                             if (step.BlockInterval.HasValue)
                             {
                                 // Compare the intervals in centiseconds
-                                int globalWellIntervalMilliseconds = ToCentiSeconds(this.CurrentSession.Protocol.WellInterval);
-                                int blockIntervalMilliseconds = ToCentiSeconds(step.BlockInterval);
+                                int globalWellIntervalCentiseconds = ToCentiSeconds(this.CurrentSession.Protocol.WellInterval);
+                                int blockIntervalCentiseconds = ToCentiSeconds(step.BlockInterval);
 
                                 // A zero or empty interval on either side means it is not set, so
                                 // no consistency check is made.
-                                if (globalWellIntervalMilliseconds > 0 && blockIntervalMilliseconds > 0)
+                                if (globalWellIntervalCentiseconds > 0 && blockIntervalCentiseconds > 0)
                                 {
-                                    if (globalWellIntervalMilliseconds != blockIntervalMilliseconds)
+                                    if (globalWellIntervalCentiseconds != blockIntervalCentiseconds)
                                     {
                                         errors.Add(
                                             new ValidationError
@@ -604,7 +604,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 }
 
                 // Verify the total dispense volume in the same well will not overflow
-                if (CumulativeDispenseCalculator.IsOverflow(this.CurrentSession, 80u))
+                if (CumulativeDispenseCalculator.IsOverflow(this.CurrentSession, this.CapabilityKnowledge.WellMaxFillLimit))
                 {
                     errors.Add(
                         new ValidationError

@@ -63,51 +63,51 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 // Start may lie anywhere in 200 to 999 and end anywhere in 201 to 1000. Start is
                 // not required to be below end, because the distance below uses Math.Abs.
-                if (step.StartWavelength < 200)
+                if (step.StartWavelength < CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_START_MIN_NM)
                 {
                     errors.Add(new ValidationError
                     {
                         Category = ValidationErrorCategory.Step,
                         Severity = Severity.Error,
                         Property = "StartWavelength",
-                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, 200),
+                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_START_MIN_NM),
                         StepId = step.Id
                     });
                     valid = false;
                 }
-                if (step.StartWavelength > 999)
+                if (step.StartWavelength > CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_START_MAX_NM)
                 {
                     errors.Add(new ValidationError
                     {
                         Category = ValidationErrorCategory.Step,
                         Severity = Severity.Error,
                         Property = "StartWavelength",
-                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, 999),
+                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_START_MAX_NM),
                         StepId = step.Id
                     });
                     valid = false;
                 }
                 
-                if (step.EndWavelength < 201)
+                if (step.EndWavelength < CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_END_MIN_NM)
                 {
                     errors.Add(new ValidationError
                     {
                         Category = ValidationErrorCategory.Step,
                         Severity = Severity.Error,
                         Property = "EndWavelength",
-                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, 201),
+                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_END_MIN_NM),
                         StepId = step.Id
                     });
                     valid = false;
                 }
-                if (step.EndWavelength > 1000)
+                if (step.EndWavelength > CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_END_MAX_NM)
                 {
                     errors.Add(new ValidationError
                     {
                         Category = ValidationErrorCategory.Step,
                         Severity = Severity.Error,
                         Property = "EndWavelength",
-                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, 1000),
+                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_END_MAX_NM),
                         StepId = step.Id
                     });
                     valid = false;
@@ -131,7 +131,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 }
                 // The step size is required to be at least 1 before any modulo is taken, so the %
                 // below never divides by zero.
-                if (step.StepSize.Value >= 1)
+                if (step.StepSize.Value >= CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_STEP_MIN_NM)
                 {
                     if (distance < step.StepSize)
                     {
@@ -159,14 +159,14 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         });
                         valid = false;
                     }
-                    if (step.StepSize > 100)
+                    if (step.StepSize > CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_STEP_MAX_NM)
                     {
                         errors.Add(new ValidationError
                         {
                             Category = ValidationErrorCategory.Step,
                             Severity = Severity.Error,
                             Property = "StepSize",
-                            Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthStepOverMax, 100),
+                            Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthStepOverMax, CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_STEP_MAX_NM),
                             StepId = step.Id
                         });
                         valid = false;
@@ -179,7 +179,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         Category = ValidationErrorCategory.Step,
                         Severity = Severity.Error,
                         Property = "StepSize",
-                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthStepBelowMin, 1),
+                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthStepBelowMin, CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_STEP_MIN_NM),
                         StepId = step.Id
                     });
                     valid = false;
@@ -210,18 +210,18 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             switch (step.Type)
             {
                 case StepType.Photometric:
-                    excitationWavelengthMin = 200;
-                    excitationWavelengthMax = 1000;
+                    excitationWavelengthMin = CommonConst.PHOTOMETRIC_MULTIWL_EXCITATION_MIN_NM_UI;
+                    excitationWavelengthMax = CommonConst.PHOTOMETRIC_MULTIWL_EXCITATION_MAX_NM_UI;
                     // Single-wavelength absorbance has no scan step, so the step limits are 0,
                     // unlike the spectrum case with 1 to 100.
                     stepWavelengthMin = default(int);
                     stepWavelengthMax = default(int);
                     break;
                 case StepType.PhotometricSpectrum:
-                    excitationWavelengthMin = 200;
-                    excitationWavelengthMax = 1000;
-                    stepWavelengthMin = 1;
-                    stepWavelengthMax = 100;
+                    excitationWavelengthMin = CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_START_MIN_NM;
+                    excitationWavelengthMax = CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_END_MAX_NM;
+                    stepWavelengthMin = CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_STEP_MIN_NM;
+                    stepWavelengthMax = CommonConst.PHOTOMETRIC_SPECTRUM_EXCITATION_STEP_MAX_NM;
                     break;
                 default:
                     // Any other step type is rejected rather than given default limits.
@@ -251,14 +251,14 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                }
                // The filter count limit is checked only when every filter matched the instrument,
                // so one pass reports at most one filter error.
-               if (valid && step.Filters.Count > 5)
+               if (valid && step.Filters.Count > CommonConst.LUMINOMETRIC_FILTER_MAX_NUMBER_OF_WAVELENGTHS)
                {
                   errors.Add(new ValidationError
                   {
                      Category = ValidationErrorCategory.Step,
                      Severity = Severity.Error,
                      Property = "Filters",
-                     Message = string.Format(VarioskanFlash_Domain.RulesErrorLuminoStepTooManyFilters, 5),
+                     Message = string.Format(VarioskanFlash_Domain.RulesErrorLuminoStepTooManyFilters, CommonConst.LUMINOMETRIC_FILTER_MAX_NUMBER_OF_WAVELENGTHS),
                      StepId = step.Id
                   });
                   valid = false;
@@ -268,14 +268,14 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 // The count limit does not stop the loop. Every wavelength is still range-checked
                 // in the same pass.
-                if (step.Wavelengths.Count > 5)
+                if (step.Wavelengths.Count > CommonConst.LUMINOMETRIC_MULTIWL_MAX_NUMBER_OF_WAVELENGTHS)
                 {
                     errors.Add(new ValidationError
                     {
                         Category = ValidationErrorCategory.Step,
                         Severity = Severity.Error,
                         Property = "Wavelengths",
-                        Message = string.Format(VarioskanFlash_Domain.RulesErrorTooManyWavelengths, 5),
+                        Message = string.Format(VarioskanFlash_Domain.RulesErrorTooManyWavelengths, CommonConst.LUMINOMETRIC_MULTIWL_MAX_NUMBER_OF_WAVELENGTHS),
                         StepId = step.Id
                     });
                     valid = false;
@@ -285,26 +285,26 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 // several.
                 foreach (LuminometricWavelength lumWl in step.Wavelengths)
                 {
-                    if (lumWl.Wavelength < 270)
+                    if (lumWl.Wavelength < CommonConst.LUMINOMETRIC_MULTIWL_EMISSION_MIN_NM_UI)
                     {
                         errors.Add(new ValidationError
                         {
                             Category = ValidationErrorCategory.Step,
                             Severity = Severity.Error,
                             Property = "Wavelengths",
-                            Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, 270),
+                            Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, CommonConst.LUMINOMETRIC_MULTIWL_EMISSION_MIN_NM_UI),
                             StepId = step.Id
                         });
                         valid = false;
                     }
-                    if (lumWl.Wavelength > 840)
+                    if (lumWl.Wavelength > CommonConst.LUMINOMETRIC_MULTIWL_EMISSION_MAX_NM_UI)
                     {
                         errors.Add(new ValidationError
                         {
                             Category = ValidationErrorCategory.Step,
                             Severity = Severity.Error,
                             Property = "Wavelengths",
-                            Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, 840),
+                            Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, CommonConst.LUMINOMETRIC_MULTIWL_EMISSION_MAX_NM_UI),
                             StepId = step.Id
                         });
                         valid = false;
@@ -346,51 +346,51 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
             // Luminescence spectra allow start in 270 to 839 and end in 271 to 840. These match
             // the emission limits that GetLuminometricWaveLengthLimits reports.
-            if (step.StartWavelength < 270)
+            if (step.StartWavelength < CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_START_MIN_NM)
             {
                 errors.Add(new ValidationError
                 {
                     Category = ValidationErrorCategory.Step,
                     Severity = Severity.Error,
                     Property = "StartWavelength",
-                    Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, 270),
+                    Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_START_MIN_NM),
                     StepId = step.Id
                 });
                 valid = false;
             }
-            if (step.StartWavelength > 839)
+            if (step.StartWavelength > CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_START_MAX_NM)
             {
                 errors.Add(new ValidationError
                 {
                     Category = ValidationErrorCategory.Step,
                     Severity = Severity.Error,
                     Property = "StartWavelength",
-                    Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, 839),
+                    Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_START_MAX_NM),
                     StepId = step.Id
                 });
                 valid = false;
             }
 
-            if (step.EndWavelength < 271)
+            if (step.EndWavelength < CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_END_MIN_NM)
             {
                 errors.Add(new ValidationError
                 {
                     Category = ValidationErrorCategory.Step,
                     Severity = Severity.Error,
                     Property = "EndWavelength",
-                    Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, 271),
+                    Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthBelowMin, CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_END_MIN_NM),
                     StepId = step.Id
                 });
                 valid = false;
             }
-            if (step.EndWavelength > 840)
+            if (step.EndWavelength > CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_END_MAX_NM)
             {
                 errors.Add(new ValidationError
                 {
                     Category = ValidationErrorCategory.Step,
                     Severity = Severity.Error,
                     Property = "EndWavelength",
-                    Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, 840),
+                    Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthOverMax, CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_END_MAX_NM),
                     StepId = step.Id
                 });
                 valid = false;
@@ -413,7 +413,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             }
             // The same step size rules apply as for the photometric spectrum. The order of the
             // checks differs, but the same errors result.
-            if (step.StepSize >= 1)
+            if (step.StepSize >= CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_STEP_MIN_NM)
             {
                 if (distance < step.StepSize)
                 {
@@ -427,14 +427,14 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     });
                     valid = false;
                 }
-                if (100 < step.StepSize)
+                if (CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_STEP_MAX_NM < step.StepSize)
                 {
                     errors.Add(new ValidationError
                     {
                         Category = ValidationErrorCategory.Step,
                         Severity = Severity.Error,
                         Property = "StepSize",
-                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthStepOverMax, 100),
+                        Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthStepOverMax, CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_STEP_MAX_NM),
                         StepId = step.Id
                     });
                     valid = false;
@@ -459,7 +459,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     Category = ValidationErrorCategory.Step,
                     Severity = Severity.Error,
                     Property = "StepSize",
-                    Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthStepBelowMin, 1),
+                    Message = string.Format(VarioskanFlash_Domain.RulesErrorWavelengthStepBelowMin, CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_STEP_MIN_NM),
                     StepId = step.Id
                 });
                 valid = false;
@@ -482,8 +482,8 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             excitationWavelengthMin = default(int);
             // Excitation limits are 0 because luminescence uses no excitation.
             excitationWavelengthMax = default(int);
-            emissionWavelengthMin = 270;
-            emissionWavelengthMax = 840;
+            emissionWavelengthMin = CommonConst.LUMINOMETRIC_MULTIWL_EMISSION_MIN_NM_UI;
+            emissionWavelengthMax = CommonConst.LUMINOMETRIC_MULTIWL_EMISSION_MAX_NM_UI;
         }
 
         /// <summary>
@@ -618,7 +618,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// </summary>
         TimeSpan ToInstrumentTimeSpan(TimeSpan span, Round upDown=Round.Down)
         {
-          return CommonHelpers.ToInstrumentTimeSpan(span, 10u, true);
+          return CommonHelpers.ToInstrumentTimeSpan(span, CommonConst.TIME_RESOLUTION_MS, true);
         }
 
         static TimeSpan? FromCentiSeconds(int centiseconds)

@@ -302,8 +302,8 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 // allowed.
                 excitationWavelengthMin = 0;
                 excitationWavelengthMax = 0;
-                emissionWavelengthMin = 270;
-                emissionWavelengthMax = 840;
+                emissionWavelengthMin = CommonConst.LUMINOMETRIC_MULTIWL_EMISSION_MIN_NM_UI;
+                emissionWavelengthMax = CommonConst.LUMINOMETRIC_MULTIWL_EMISSION_MAX_NM_UI;
                 stepWavelengthMin = 0;
                 stepWavelengthMax = 0;
             }
@@ -311,11 +311,11 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 excitationWavelengthMin = 0;
                 excitationWavelengthMax = 0;
-                emissionWavelengthMin = 270;
-                emissionWavelengthMax = 840;
+                emissionWavelengthMin = CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_START_MIN_NM;
+                emissionWavelengthMax = CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_END_MAX_NM;
                 // A luminescence spectrum scans emission in steps of 1 to 100.
-                stepWavelengthMin = 1;
-                stepWavelengthMax = 100;
+                stepWavelengthMin = CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_STEP_MIN_NM;
+                stepWavelengthMax = CommonConst.LUMINOMETRIC_SPECTRUM_EMISSION_STEP_MAX_NM;
             }
             else
             {
@@ -348,18 +348,18 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 {
                     if (step.Reading == ReadingType.OnTop)
                     {
-                        delayMin = 0;
-			            delayMax = 1400;
-			            integrationMin = 10;
-			            integrationMax = 2200;
+                        delayMin = CommonConst.TRF_MULTIWL_ABOVE_PLATE_DELAY_TIME_MIN_MICROSECONDS;
+			            delayMax = CommonConst.TRF_MULTIWL_ABOVE_PLATE_DELAY_TIME_MAX_MICROSECONDS;
+			            integrationMin = CommonConst.TRF_MULTIWL_ABOVE_PLATE_INTEGRATION_TIME_MIN_MICROSECONDS;
+			            integrationMax = CommonConst.TRF_MULTIWL_ABOVE_PLATE_INTEGRATION_TIME_MAX_MICROSECONDS;
                         return;
                     }
                     else if (step.Reading == ReadingType.Bottom)
                     {
-                        delayMin = 0;
-			            delayMax = 1400;
-			            integrationMin = 10;
-			            integrationMax = 2200;
+                        delayMin = CommonConst.TRF_MULTIWL_BELOW_PLATE_DELAY_TIME_MIN_MICROSECONDS;
+			            delayMax = CommonConst.TRF_MULTIWL_BELOW_PLATE_DELAY_TIME_MAX_MICROSECONDS;
+			            integrationMin = CommonConst.TRF_MULTIWL_BELOW_PLATE_INTEGRATION_TIME_MIN_MICROSECONDS;
+			            integrationMax = CommonConst.TRF_MULTIWL_BELOW_PLATE_INTEGRATION_TIME_MAX_MICROSECONDS;
                         return;
                     }
                 }
@@ -367,18 +367,18 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 {
                     if (step.Reading == ReadingType.OnTop)
                     {
-                        delayMin = 0;
-			            delayMax = 1400;
-			            integrationMin = 10;
-			            integrationMax = 2200;
+                        delayMin = CommonConst.TRF_SPECTRUM_ABOVE_PLATE_DELAY_TIME_MIN_MICROSECONDS;
+			            delayMax = CommonConst.TRF_SPECTRUM_ABOVE_PLATE_DELAY_TIME_MAX_MICROSECONDS;
+			            integrationMin = CommonConst.TRF_SPECTRUM_ABOVE_PLATE_INTEGRATION_TIME_MIN_MICROSECONDS;
+			            integrationMax = CommonConst.TRF_SPECTRUM_ABOVE_PLATE_INTEGRATION_TIME_MAX_MICROSECONDS;
                         return;
                     }
                     else if (step.Reading == ReadingType.Bottom)
                     {
-                        delayMin = 0;
-			            delayMax = 1400;
-			            integrationMin = 10;
-			            integrationMax = 2200;
+                        delayMin = CommonConst.TRF_SPECTRUM_BELOW_PLATE_DELAY_TIME_MIN_MICROSECONDS;
+			            delayMax = CommonConst.TRF_SPECTRUM_BELOW_PLATE_DELAY_TIME_MAX_MICROSECONDS;
+			            integrationMin = CommonConst.TRF_SPECTRUM_BELOW_PLATE_INTEGRATION_TIME_MIN_MICROSECONDS;
+			            integrationMax = CommonConst.TRF_SPECTRUM_BELOW_PLATE_INTEGRATION_TIME_MAX_MICROSECONDS;
                         return;
                     }
                 }

@@ -57,12 +57,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     break;
 
                 case StepType.TRFSpectrum:
-                    var trfSpectrumstep = step as TRFSpectrumMeasurementStep;
-                    if ( trfSpectrumstep.Reading == ReadingType.OnTop )
+                    var trfSpectrumStep = step as TRFSpectrumMeasurementStep;
+                    if ( trfSpectrumStep.Reading == ReadingType.OnTop )
 	                {
                         return CommonConst.TRF_SPECTRUM_SAMPLING_TIME_MIN;
                     }
-                    if ( trfSpectrumstep.Reading == ReadingType.Bottom )
+                    if ( trfSpectrumStep.Reading == ReadingType.Bottom )
 	                {
                         return CommonConst.TRF_SPECTRUM_SAMPLING_TIME_MIN;
                     }
@@ -137,12 +137,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     break;
 
                 case StepType.TRFSpectrum:
-                    var trfSpectrumstep = step as TRFSpectrumMeasurementStep;
-                    if ( trfSpectrumstep.Reading == ReadingType.OnTop )
+                    var trfSpectrumStep = step as TRFSpectrumMeasurementStep;
+                    if ( trfSpectrumStep.Reading == ReadingType.OnTop )
 	                {
                         return CommonConst.TRF_SPECTRUM_LAG_TIME_MAX;
                     }
-                    if ( trfSpectrumstep.Reading == ReadingType.Bottom )
+                    if ( trfSpectrumStep.Reading == ReadingType.Bottom )
 	                {
                         return CommonConst.TRF_SPECTRUM_LAG_TIME_MAX;
                     }
@@ -213,12 +213,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     break;
 
                 case StepType.TRFSpectrum:
-                    var trfSpectrumstep = step as TRFSpectrumMeasurementStep;
-                    if ( trfSpectrumstep.Reading == ReadingType.OnTop )
+                    var trfSpectrumStep = step as TRFSpectrumMeasurementStep;
+                    if ( trfSpectrumStep.Reading == ReadingType.OnTop )
 	                {
                         return CommonConst.TRF_SPECTRUM_LAG_TIME_MIN;
                     }
-                    if ( trfSpectrumstep.Reading == ReadingType.Bottom )
+                    if ( trfSpectrumStep.Reading == ReadingType.Bottom )
 	                {
                         return CommonConst.TRF_SPECTRUM_LAG_TIME_MIN;
                     }
@@ -289,12 +289,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     break;
 
                 case StepType.TRFSpectrum:
-                    var trfSpectrumstep = step as TRFSpectrumMeasurementStep;
-                    if ( trfSpectrumstep.Reading == ReadingType.OnTop )
+                    var trfSpectrumStep = step as TRFSpectrumMeasurementStep;
+                    if ( trfSpectrumStep.Reading == ReadingType.OnTop )
 	                {
                         return CommonConst.TRF_SPECTRUM_DURATION_MAX;
                     }
-                    if ( trfSpectrumstep.Reading == ReadingType.Bottom )
+                    if ( trfSpectrumStep.Reading == ReadingType.Bottom )
 	                {
                         return CommonConst.TRF_SPECTRUM_DURATION_MAX;
                     }
@@ -365,12 +365,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     break;
 
                 case StepType.TRFSpectrum:
-                    var trfSpectrumstep = step as TRFSpectrumMeasurementStep;
-                    if ( trfSpectrumstep.Reading == ReadingType.OnTop )
+                    var trfSpectrumStep = step as TRFSpectrumMeasurementStep;
+                    if ( trfSpectrumStep.Reading == ReadingType.OnTop )
                     {
                         return CommonConst.TRF_SPECTRUM_DURATION_MIN;
                     }
-                    if ( trfSpectrumstep.Reading == ReadingType.Bottom )
+                    if ( trfSpectrumStep.Reading == ReadingType.Bottom )
                     {
                         return CommonConst.TRF_SPECTRUM_DURATION_MIN;
                     }
@@ -544,7 +544,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             // pair can add up to five errors. All errors go under the "Wavelengths" property, so a
             // message does not show which pair failed. Both reading directions get the same
             // limits, because each ternary has the same value on both branches.
-            var checkedDelay = step.Reading == ReadingType.OnTop ? 0 : 0;
+            var checkedDelay = step.Reading == ReadingType.OnTop ? CommonConst.TRF_MULTIWL_ABOVE_PLATE_DELAY_TIME_MIN_MICROSECONDS : CommonConst.TRF_MULTIWL_BELOW_PLATE_DELAY_TIME_MIN_MICROSECONDS;
             if( delay < checkedDelay )
             {
                 errors.Add( new ValidationError()
@@ -560,7 +560,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
             // Example: delay 1400 passes this check, and delay 1401 fails it with the limit 1400
             // in the message.
-            checkedDelay = step.Reading == ReadingType.OnTop ? 1400 : 1400;
+            checkedDelay = step.Reading == ReadingType.OnTop ? CommonConst.TRF_MULTIWL_ABOVE_PLATE_DELAY_TIME_MAX_MICROSECONDS : CommonConst.TRF_MULTIWL_BELOW_PLATE_DELAY_TIME_MAX_MICROSECONDS;
             if( delay > checkedDelay )
             {
                 errors.Add( new ValidationError()
@@ -574,7 +574,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 res = false;
             }
 
-            var checkedIntegration = step.Reading == ReadingType.OnTop ? 10 : 10;
+            var checkedIntegration = step.Reading == ReadingType.OnTop ? CommonConst.TRF_MULTIWL_ABOVE_PLATE_INTEGRATION_TIME_MIN_MICROSECONDS : CommonConst.TRF_MULTIWL_BELOW_PLATE_INTEGRATION_TIME_MIN_MICROSECONDS;
             if( integration < checkedIntegration )
             {
                 errors.Add( new ValidationError()
@@ -588,7 +588,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 res = false;
             }
 
-            checkedIntegration = step.Reading == ReadingType.OnTop ? 2200 : 2200;
+            checkedIntegration = step.Reading == ReadingType.OnTop ? CommonConst.TRF_MULTIWL_ABOVE_PLATE_INTEGRATION_TIME_MAX_MICROSECONDS : CommonConst.TRF_MULTIWL_BELOW_PLATE_INTEGRATION_TIME_MAX_MICROSECONDS;
             if( integration > checkedIntegration )
             {
                 errors.Add( new ValidationError()
@@ -602,15 +602,15 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 res = false;
             }
 
-            // Ensure that the delay + integration time is not more than 2.4s.
-            if( delay + integration > 2400 )
+            // Ensure that the delay + integration time is not more than 2400 microseconds.
+            if( delay + integration > CommonConst.TRF_DELAY_PLUS_INTEGRATION_MAX_MICROS_UI )
             {
                 errors.Add( new ValidationError()
                 {
                     Category = ValidationErrorCategory.Unknown,
                     Severity = Severity.Error,
                     Property = "Wavelengths",
-                    Message = string.Format( VarioskanFlash_Domain.RulesErrorTRFDelayAndIntegrationTooLong, 2400 ),
+                    Message = string.Format( VarioskanFlash_Domain.RulesErrorTRFDelayAndIntegrationTooLong, CommonConst.TRF_DELAY_PLUS_INTEGRATION_MAX_MICROS_UI ),
                     StepId = step.Id
                 } );
                 res = false;

@@ -426,10 +426,10 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 if (step.Reading == ReadingType.OnTop)
                 {
-                    excitationWavelengthMin = 200;
-                    excitationWavelengthMax = 840;
-                    emissionWavelengthMin = 270;
-                    emissionWavelengthMax = 840;
+                    excitationWavelengthMin = CommonConst.TRF_MULTIWL_ABOVE_PLATE_EXCITATION_MIN_NM;
+                    excitationWavelengthMax = CommonConst.TRF_MULTIWL_ABOVE_PLATE_EXCITATION_MAX_NM;
+                    emissionWavelengthMin = CommonConst.TRF_MULTIWL_ABOVE_PLATE_EMISSION_MIN_NM;
+                    emissionWavelengthMax = CommonConst.TRF_MULTIWL_ABOVE_PLATE_EMISSION_MAX_NM;
                     // Multi-wavelength steps have no scan, so both step limits are 0 and carry no
                     // meaning for them.
                     stepWavelengthMin = 0;
@@ -438,10 +438,10 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 }
                 if (step.Reading == ReadingType.Bottom)
                 {
-                    excitationWavelengthMin = 230;
-                    excitationWavelengthMax = 840;
-                    emissionWavelengthMin = 270;
-                    emissionWavelengthMax = 840;
+                    excitationWavelengthMin = CommonConst.TRF_MULTIWL_BELOW_PLATE_EXCITATION_MIN_NM;
+                    excitationWavelengthMax = CommonConst.TRF_MULTIWL_BELOW_PLATE_EXCITATION_MAX_NM;
+                    emissionWavelengthMin = CommonConst.TRF_MULTIWL_BELOW_PLATE_EMISSION_MIN_NM;
+                    emissionWavelengthMax = CommonConst.TRF_MULTIWL_BELOW_PLATE_EMISSION_MAX_NM;
                     stepWavelengthMin = 0;
                     stepWavelengthMax = 0;
                     return;
@@ -451,24 +451,24 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 if (step.Reading == ReadingType.OnTop)
                 {
-                    excitationWavelengthMin = 200;
-                    excitationWavelengthMax = 840;
-                    emissionWavelengthMin = 270;
-                    emissionWavelengthMax = 840;
+                    excitationWavelengthMin = CommonConst.TRF_SPECTRUM_ABOVE_PLATE_EXCITATION_MIN_NM;
+                    excitationWavelengthMax = CommonConst.TRF_SPECTRUM_ABOVE_PLATE_EXCITATION_MAX_NM;
+                    emissionWavelengthMin = CommonConst.TRF_SPECTRUM_ABOVE_PLATE_EMISSION_MIN_NM;
+                    emissionWavelengthMax = CommonConst.TRF_SPECTRUM_ABOVE_PLATE_EMISSION_MAX_NM;
                     // Spectrum step sizes must lie within 1 to 100 inclusive. The lower bound of 1
                     // is what guards the modulo in ValidateTRFSpectrumStepWavelengths.
-                    stepWavelengthMin = 1;
-                    stepWavelengthMax = 100;
+                    stepWavelengthMin = CommonConst.TRF_SPECTRUM_ABOVE_PLATE_WAVELENGTH_STEP_MIN_NM;
+                    stepWavelengthMax = CommonConst.TRF_SPECTRUM_ABOVE_PLATE_WAVELENGTH_STEP_MAX_NM;
                     return;
                 }
                 if (step.Reading == ReadingType.Bottom)
                 {
-                    excitationWavelengthMin = 230;
-                    excitationWavelengthMax = 840;
-                    emissionWavelengthMin = 270;
-                    emissionWavelengthMax = 840;
-                    stepWavelengthMin = 1;
-                    stepWavelengthMax = 100;
+                    excitationWavelengthMin = CommonConst.TRF_SPECTRUM_BELOW_PLATE_EXCITATION_MIN_NM;
+                    excitationWavelengthMax = CommonConst.TRF_SPECTRUM_BELOW_PLATE_EXCITATION_MAX_NM;
+                    emissionWavelengthMin = CommonConst.TRF_SPECTRUM_BELOW_PLATE_EMISSION_MIN_NM;
+                    emissionWavelengthMax = CommonConst.TRF_SPECTRUM_BELOW_PLATE_EMISSION_MAX_NM;
+                    stepWavelengthMin = CommonConst.TRF_SPECTRUM_BELOW_PLATE_WAVELENGTH_STEP_MIN_NM;
+                    stepWavelengthMax = CommonConst.TRF_SPECTRUM_BELOW_PLATE_WAVELENGTH_STEP_MAX_NM;
                     return;
                 }
             }
@@ -502,14 +502,14 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             }
             // More than 5 pairs also returns early, so the individual pairs of an oversized list
             // are not checked at all.
-            if (step.Wavelengths.Count > 5)
+            if (step.Wavelengths.Count > CommonConst.FLUOROMETRIC_MULTIWL_MAX_NUMBER_OF_WAVELENGTHS)
             {
                 errors.Add(new ValidationError
                 {
                     Category = ValidationErrorCategory.Step,
                     Severity = Severity.Error,
                     Property = "Wavelengths",
-                    Message = string.Format(VarioskanFlash_Domain.RulesErrorTooManyWavelengths, 5),
+                    Message = string.Format(VarioskanFlash_Domain.RulesErrorTooManyWavelengths, CommonConst.FLUOROMETRIC_MULTIWL_MAX_NUMBER_OF_WAVELENGTHS),
                     StepId = step.Id
                 });
                 isValid = false;

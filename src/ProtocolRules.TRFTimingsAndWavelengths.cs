@@ -58,10 +58,10 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             }
             else
             {
-                // Both branches give the same value, so AbsorbanceOnly currently changes nothing;
+                // Both branches give the same value, so the reading side currently changes nothing;
                 // the same holds for the other three limits below. A different limit per reading
                 // type would go into one of the branches.
-                var minimumDelay = step.Reading == ReadingType.OnTop ? 0 : 0;
+                var minimumDelay = step.Reading == ReadingType.OnTop ? CommonConst.TRF_SPECTRUM_ABOVE_PLATE_DELAY_TIME_MIN_MICROSECONDS : CommonConst.TRF_SPECTRUM_BELOW_PLATE_DELAY_TIME_MIN_MICROSECONDS;
                 // Inside this branch every limit is checked without early exit, so one call can
                 // add several errors, for example both an integration-too-long and a sum-too-long
                 // error.
@@ -80,7 +80,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     isValid = false;
                 }
 
-                var maximumDelay = step.Reading == ReadingType.OnTop ? 1400 : 1400;
+                var maximumDelay = step.Reading == ReadingType.OnTop ? CommonConst.TRF_SPECTRUM_ABOVE_PLATE_DELAY_TIME_MAX_MICROSECONDS : CommonConst.TRF_SPECTRUM_BELOW_PLATE_DELAY_TIME_MAX_MICROSECONDS;
                 if (step.Delay.Value > maximumDelay)
                 {
                     var error = new ValidationError
@@ -96,7 +96,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     isValid = false;
                 }
 
-                var minimumIntegration = step.Reading == ReadingType.OnTop ? 10 : 10;
+                var minimumIntegration = step.Reading == ReadingType.OnTop ? CommonConst.TRF_SPECTRUM_ABOVE_PLATE_INTEGRATION_TIME_MIN_MICROSECONDS : CommonConst.TRF_SPECTRUM_BELOW_PLATE_INTEGRATION_TIME_MIN_MICROSECONDS;
                 if (step.Integration.Value < minimumIntegration)
                 {
                     var error = new ValidationError
@@ -112,15 +112,15 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     isValid = false;
                 }
 
-                var maximumTime = step.Reading == ReadingType.OnTop ? 2200 : 2200;
-                if (step.Integration.Value > maximumTime)
+                var maximumIntegration = step.Reading == ReadingType.OnTop ? CommonConst.TRF_SPECTRUM_ABOVE_PLATE_INTEGRATION_TIME_MAX_MICROSECONDS : CommonConst.TRF_SPECTRUM_BELOW_PLATE_INTEGRATION_TIME_MAX_MICROSECONDS;
+                if (step.Integration.Value > maximumIntegration)
                 {
                     var error = new ValidationError
                     {
                         Category = ValidationErrorCategory.General,
                         Severity = Severity.Error,
                         Property = nameof(step.Integration),
-                        Message = string.Format(VarioskanFlash_Domain.RulesErrorTimeTooLong, maximumTime),
+                        Message = string.Format(VarioskanFlash_Domain.RulesErrorTimeTooLong, maximumIntegration),
                         StepId = step.Id
                     };
 
@@ -131,14 +131,14 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 // The sum is checked on its own: with delay 1400 and integration 1000, each passes
                 // its own limit, yet 2400 is exceeded. This error is reported under Integration,
                 // not Delay.
-                if (step.Delay.Value + step.Integration.Value > 2400)
+                if (step.Delay.Value + step.Integration.Value > CommonConst.TRF_DELAY_PLUS_INTEGRATION_MAX_MICROS_UI)
                 {
                     var error = new ValidationError
                     {
                         Category = ValidationErrorCategory.General,
                         Severity = Severity.Error,
                         Property = nameof(step.Integration),
-                        Message = string.Format(VarioskanFlash_Domain.RulesErrorTRFDelayAndIntegrationTooLong, 2400),
+                        Message = string.Format(VarioskanFlash_Domain.RulesErrorTRFDelayAndIntegrationTooLong, CommonConst.TRF_DELAY_PLUS_INTEGRATION_MAX_MICROS_UI),
                         StepId = step.Id
                     };
 
@@ -180,7 +180,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 errors.Add(error);
                 isValid = false;
             }
-            else if (step.Wavelengths.Count > 5)
+            else if (step.Wavelengths.Count > CommonConst.TRF_MULTIWL_MAX_NUMBER_OF_WAVELENGTHS)
             {
                 // Too many wavelengths can't be stored in TRF => error
                 var error = new ValidationError
@@ -188,7 +188,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     Category = ValidationErrorCategory.General,
                     Severity = Severity.Error,
                     Property = nameof(step.Wavelengths),
-                    Message = string.Format(VarioskanFlash_Domain.RulesErrorTooManyWavelengths, 5),
+                    Message = string.Format(VarioskanFlash_Domain.RulesErrorTooManyWavelengths, CommonConst.TRF_MULTIWL_MAX_NUMBER_OF_WAVELENGTHS),
                     StepId = step.Id
                 };
 
@@ -222,7 +222,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
             // Limits come from the step, so they can differ per step; the step outputs are not
             // used here.
-            GetTRFWaveLengthLimits(step, out var excWlMin, out var excWlMax, out var emWlMin, out var emWlMax, out var excWlStep, out var emWlStep);
+            GetTRFWaveLengthLimits(step, out var excWlMin, out var excWlMax, out var emWlMin, out var emWlMax, out var stepWlMin, out var stepWlMax);
 
             // Low and high bounds are tested separately rather than with else, but a value below
             // the minimum and above the maximum at the same time could only occur if the limits

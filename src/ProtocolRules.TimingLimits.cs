@@ -25,21 +25,21 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 			{
 				// check multipoint dimensions
 				int x = step.WellPointsXDimension;
-				if ((x < 1) || (x > 19001))
+				if ((x < CommonConst.MINIMUM_WELL_POINTS_X) || (x > CommonConst.MAXIMUM_WELL_POINTS_X))
 				{
 					errors.Add(new ValidationError { Category = ValidationErrorCategory.General, Severity = Severity.Error, Property = "WellPointsXDimension", Message = "Multipoint X points", StepId = step.Id });
 					valid = false;
 				}
 
 				int y = step.WellPointsYDimension;
-				if ((y < 1) || (y > 20201))
+				if ((y < CommonConst.MINIMUM_WELL_POINTS_Y) || (y > CommonConst.MAXIMUM_WELL_POINTS_Y))
 				{
 					errors.Add(new ValidationError { Category = ValidationErrorCategory.General, Severity = Severity.Error, Property = "WellPointsYDimension", Message = "Multipoint Y points", StepId = step.Id });
 					valid = false;
 				}
 
 				int z = step.WellPointsZDimension;
-				if (z != 1)
+				if (z != WELL_POINTS_Z)
 				{
 					errors.Add(new ValidationError { Category = ValidationErrorCategory.General, Severity = Severity.Error, Property = "WellPointsZDimension", Message = "Multipoint Z points", StepId = step.Id });
 					valid = false;
@@ -57,7 +57,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 					// default plate template, so with 96 wells a group size of 97 fails. The check
 					// is skipped when there is no session, layout or template, or when the
 					// template type is Hole.
-					if ((step.MeasureGroupSize == null) || (step.MeasureGroupSize < 1) || (step.MeasureGroupSize > CurrentSession.PlateLayout.DefaultPlateTemplate.GetWellCount()))
+					if ((step.MeasureGroupSize == null) || (step.MeasureGroupSize < MINIMUM_MEASURE_GROUP_SIZE) || (step.MeasureGroupSize > CurrentSession.PlateLayout.DefaultPlateTemplate.GetWellCount()))
 					{
 						errors.Add(new ValidationError { Category = ValidationErrorCategory.General, Severity = Severity.Error, Property = "MeasureGroupSize", Message = VarioskanFlash_Domain.RulesErrorMeasurementGroupSizeNotValid, StepId = step.Id });
 						valid = false;
@@ -67,19 +67,19 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 				// check kinetic count
 				if (step.IsKineticMeasurement())
 				{
-					// Math.Max(1, 2) always gives 2, so a kinetic step needs at least two loops.
-					// KineticCount.Value is read without a HasValue test, so a kinetic step is
-					// expected to carry a count.
-					int minGroupCount = Math.Max(1, 2);
-					if (step.KineticCount.Value < minGroupCount)
+					// The larger of the device and editor minimums is 2, so a kinetic step needs at
+					// least two loops. KineticCount.Value is read without a HasValue test, so a
+					// kinetic step is expected to carry a count.
+					int minLoopCount = Math.Max(CommonConst.MINIMUM_KINETIC_LOOP_COUNT, CommonConst.MINIMUM_KINETIC_LOOP_COUNT_UI);
+					if (step.KineticCount.Value < minLoopCount)
 					{
-						errors.Add(new ValidationError { Category = ValidationErrorCategory.General, Severity = Severity.Error, Property = "KineticCount", Message = string.Format(VarioskanFlash_Domain.RulesErrorLoopCountUnderMin, minGroupCount), StepId = step.Id });
+						errors.Add(new ValidationError { Category = ValidationErrorCategory.General, Severity = Severity.Error, Property = "KineticCount", Message = string.Format(VarioskanFlash_Domain.RulesErrorLoopCountUnderMin, minLoopCount), StepId = step.Id });
 						valid = false;
 					}
 
-					// Math.Min(65535, 1000) always gives 1000, so the loop count is capped at
-					// 1000.
-					int maxLoopCount = Math.Min((int)UInt16.MaxValue, 1000);
+					// The smaller of the device and editor maximums is 1000, so the loop count is
+					// capped at 1000.
+					int maxLoopCount = Math.Min(CommonConst.MAXIMUM_KINETIC_LOOP_COUNT, CommonConst.MAXIMUM_KINETIC_LOOP_COUNT_UI);
 					if (step.KineticCount.Value > maxLoopCount)
 					{
 						errors.Add(new ValidationError { Category = ValidationErrorCategory.General, Severity = Severity.Error, Property = "KineticCount", Message = string.Format(VarioskanFlash_Domain.RulesErrorLoopCountOverMax, maxLoopCount), StepId = step.Id });
@@ -102,7 +102,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 				}
 
 				// check sampling time
-				if (!step.SamplingTime.HasValue ? false : !IsSamplingTimeValid(step.SamplingTime.Value, step.Id, errors, true))
+				if (step.SamplingTime.HasValue && !IsSamplingTimeValid(step.SamplingTime.Value, step.Id, errors, true))
 				{
 					valid = false;
 				}
@@ -532,11 +532,11 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 		{
 			// instrument calculation
 			int numWavelengths = step.GetNumberOfWavelengths();
-			int numMeasuremenet = step.WellPoints.Count;
+			int numMeasurements = step.WellPoints.Count;
 			int numFilterIntervals = numWavelengths - 1;
-			int numFilterIntervalsPerPlate = numMeasuremenet * numFilterIntervals;
-			int numSettleDelaysPerPlate = numMeasuremenet * GetSettleDelayTimeCs(step);
-			int numSamplingTimesPerPlate = numMeasuremenet * GetSamplingTimeCs(step);
+			int numFilterIntervalsPerPlate = numMeasurements * numFilterIntervals;
+			int numSettleDelaysPerPlate = numMeasurements * GetSettleDelayTimeCs(step);
+			int numSamplingTimesPerPlate = numMeasurements * GetSamplingTimeCs(step);
 
 			// kinetic loops
 			int kineticLoops = step.KineticCount.HasValue ? step.KineticCount.Value : 1;
@@ -557,7 +557,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 				}
 				else
 				{
-					max /= numMeasuremenet;
+					max /= numMeasurements;
 				}
 			}
 			else
@@ -577,7 +577,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 					}
 
 					// split for well points
-					max /= numMeasuremenet;
+					max /= numMeasurements;
 
 					// remove settle delay time
 					max -= GetSettleDelayTimeCs(step);
@@ -842,7 +842,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 		/// <returns>Estimated group time.</returns>
 		protected int GetGroupMeasurementTime(MeasurementStep step)
 		{
-			int durationInMicroplates = GetGroupSingleSweepMeasurementTime(step);
+			int groupDuration = GetGroupSingleSweepMeasurementTime(step);
 
 			if (step.IsKineticMeasurement())
 			{
@@ -853,16 +853,16 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 				if (kineticInterval > 0)
 				{
 					int durationPerKineticInterval = (step.KineticCount.Value - 1) * kineticInterval;
-					durationInMicroplates += durationPerKineticInterval;
+					groupDuration += durationPerKineticInterval;
 				}
 				else
 				{
 					// kinetic defined without kineticinterval
-					durationInMicroplates *= step.KineticCount.Value;
+					groupDuration *= step.KineticCount.Value;
 				}
 			}
 
-			return durationInMicroplates;
+			return groupDuration;
 		}
 
 		/// <summary>
@@ -953,10 +953,10 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 				// so only the last wavelength adds a full sampling time. For example, 3
 				// wavelengths at a 50 cs interval with 20 cs sampling gives 120 cs plus the settle
 				// delay.
-				int varioskanInterval = step.GetFilterIntervalCentiseconds();
-				if (varioskanInterval > 0)
+				int filterInterval = step.GetFilterIntervalCentiseconds();
+				if (filterInterval > 0)
 				{
-					int filterIntervals = varioskanInterval * (wavelengthIterations - 1);
+					int filterIntervals = filterInterval * (wavelengthIterations - 1);
 					measurementTimeCs += filterIntervals + GetSamplingTimeCs(step);
 				}
 				else

@@ -135,7 +135,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
             // platform check only if we are using different trays than the Simulator
             // If this Instrument is a simulator and the tray is the test (333) tray, skip the checks.
-            if (actualInstrument.PlateTrayCode != 333u || !this.CurrentSession.Instrument.IsSimulator)
+            if (actualInstrument.PlateTrayCode != CommonConst.SIMULATOR_PLATE_ADAPTER || !this.CurrentSession.Instrument.IsSimulator)
             {
                 // Adapter and plate checks are skipped only when the simulator is combined with
                 // tray code 333. A real instrument with code 333, or the simulator with any other
@@ -188,7 +188,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         // is rejected. 14.0 + 12.0 - 10.8 = 15.2 lies inside 14.4..29.2 and
                         // passes. Both bounds are inclusive.
                         decimal distanceFromOptics = (t.PhysicalSizeZ + adapter.TrayZHeight) - t.WellDepth;
-                        if (distanceFromOptics < 14.4m)
+                        if (distanceFromOptics < CommonConst.MINIMUM_DISTANCE_TO_BOTTOM_OPTICS_MM)
                         {
                             var error = new PreExecutionInformation(PreExecutionInformationType.Error)
                                 {
@@ -198,7 +198,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                             return false;
                         }
 
-                        if (distanceFromOptics > 29.2m)
+                        if (distanceFromOptics > CommonConst.MAXIMUM_DISTANCE_TO_BOTTOM_OPTICS_MM)
                         {
                             var error = new PreExecutionInformation(PreExecutionInformationType.Error)
                             {
@@ -278,9 +278,9 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         // volume can pass on one dispenser and fail on another. The upper bound is
                         // checked first, so a step that breaks both reports only the maximum.
                         GetAbsoluteDispenseVolumeLimits((uint)dispenseStep.Dispenser, out minAllowedVol, out maxAllowedVol);
-                        // maxAllowedVol is widened to long before the comparison, so the
+                        // The int volume and the uint limit are compared as long, so the
                         // comparison never wraps whatever the dispenser's limit is.
-                        if (dispenseStep.Volume > (long)maxAllowedVol)
+                        if (dispenseStep.Volume > maxAllowedVol)
                         {
                             var error = new PreExecutionInformation(PreExecutionInformationType.Error)
                                 {
@@ -313,13 +313,13 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                     }
                 }
 
-                // check dispense volume is max 80
-                bool excess = CumulativeDispenseCalculator.IsOverflow(this.CurrentSession, 80u);
+                // check the dispensed volume stays within the well fill limit
+                bool excess = CumulativeDispenseCalculator.IsOverflow(this.CurrentSession, this.CapabilityKnowledge.WellMaxFillLimit);
                 if (excess)
                 {
                     var error = new PreExecutionInformation(PreExecutionInformationType.Error)
                     {
-                        Message = string.Format(ResourcesVF.RulesErrorCumulativeDispenseVolume, 80u)
+                        Message = string.Format(ResourcesVF.RulesErrorCumulativeDispenseVolume, this.CapabilityKnowledge.WellMaxFillLimit)
                     };
                     errors.Add(error);
                     return false;
@@ -566,7 +566,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             // The minimum group size is always one well. The maximum is the well count of the
             // default template, and there is no fallback when the session, layout or template is
             // missing.
-            min = 1;
+            min = MINIMUM_MEASURE_GROUP_SIZE;
 
             if (this.CurrentSession != null && this.CurrentSession.PlateLayout != null && this.CurrentSession.PlateLayout.DefaultPlateTemplate != null)
             {

@@ -123,8 +123,8 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         public override void GetKineticLoopLimits(out int min, out int max)
         {
             // Kinetic loops must run between 2 and 1000 rounds.
-            min = 2;
-            max = 1000;
+            min = CommonConst.MINIMUM_KINETIC_LOOP_COUNT_UI;
+            max = CommonConst.MAXIMUM_KINETIC_LOOP_COUNT_UI;
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             }
 
             // result = wellVolume * 0.8
-            return ((uint) CurrentSession.PlateLayout.DefaultPlateTemplate.WellVolume * 80) / 100;
+            return ((uint) CurrentSession.PlateLayout.DefaultPlateTemplate.WellVolume * CommonConst.DISPENSING_WELL_VOLUME_LIMIT_PERCENT) / 100;
         }
 
         /// <summary>

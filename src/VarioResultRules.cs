@@ -46,7 +46,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 					PlateTemplate plateTemplate = base.CurrentSession.PlateLayout.Plates.Single((Plate p) => p.Id == plateId).PlateTemplate;
 					// All lengths, including the two fixed millimetre values, are converted to
 					// instrument units before the distance is computed.
-					pointDistance = MultipointDistanceCalculator.GetPointDistance((uint)plateTemplate.WellDiameterPointCount, plateAdapter.TrayZHeight.ConvertMmToInstrumentUnits(), plateTemplate.PhysicalSizeZ.ConvertMmToInstrumentUnits(), plateTemplate.WellDepth.ConvertMmToInstrumentUnits(), plateTemplate.WellBottomDiameter.ConvertMmToInstrumentUnits(), 14.4m.ConvertMmToInstrumentUnits(), 29.2m.ConvertMmToInstrumentUnits());
+					pointDistance = MultipointDistanceCalculator.GetPointDistance((uint)plateTemplate.WellDiameterPointCount, plateAdapter.TrayZHeight.ConvertMmToInstrumentUnits(), plateTemplate.PhysicalSizeZ.ConvertMmToInstrumentUnits(), plateTemplate.WellDepth.ConvertMmToInstrumentUnits(), plateTemplate.WellBottomDiameter.ConvertMmToInstrumentUnits(), CommonConst.MINIMUM_DISTANCE_TO_BOTTOM_OPTICS_MM.ConvertMmToInstrumentUnits(), CommonConst.MAXIMUM_DISTANCE_TO_BOTTOM_OPTICS_MM.ConvertMmToInstrumentUnits());
 					return true;
 				}
 				throw new Exception("Either plate adapter is not supported or not present.");
