@@ -613,8 +613,8 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         };
 
         /// <summary>
-        /// Converts to the instrument's 10-unit resolution. The shown body ignores upDown and
-        /// always passes true.
+        /// Converts to the instrument's time resolution. upDown is not used; the helper always
+        /// gets true.
         /// </summary>
         TimeSpan ToInstrumentTimeSpan(TimeSpan span, Round upDown=Round.Down)
         {

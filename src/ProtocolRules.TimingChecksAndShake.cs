@@ -392,7 +392,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         /// </summary>
         protected int GetGroupCount(MeasurementStep step)
         {
-            return (int)Math.Ceiling((double)GetNumberOfWellsToMeasure(step) / (double)step.MeasureGroupSize.Value);
+            return (int)Math.Ceiling((double)GetNumberOfWellsToMeasure(step) / step.MeasureGroupSize.Value);
         }
 
         /// <summary>

@@ -576,8 +576,6 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             {
                 throw new Exception("Current session not set");
             }
-
-            return;
         }
 
         /// <summary>

@@ -1,11 +1,7 @@
-#region
-
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Brimerel.MIP.Reader.Domain;
-
-#endregion
 
 namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 {
@@ -26,9 +22,9 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 			int? high;
 			if (GetShakeAmplitudes(numberOfWells, frequencyRPM, out high, out medium, out low))
 			{
-				isLowSelectable = (low.HasValue ? true : false);
-				isMediumSelectable = (medium.HasValue ? true : false);
-				isHighSelectable = (high.HasValue ? true : false);
+				isLowSelectable = low.HasValue;
+				isMediumSelectable = medium.HasValue;
+				isHighSelectable = high.HasValue;
 				return true;
 			}
 			isHighSelectable = false;
@@ -42,8 +38,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 			int? low;
 			int? medium;
 			int? high;
-			// The out arguments are passed in reverse order. This makes high receive tuple Item3
-			// and low receive Item1, the same mapping GetAvailableShakeSpeedsRpm uses.
+			// High is tuple Item3 and low is Item1, the same mapping GetAvailableShakeSpeedsRpm uses.
 			if (GetShakeAmplitudes(numberOfWells, frequencyRPM, out high, out medium, out low))
 			{
 				switch (force)
@@ -79,13 +74,13 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 					switch (force.Value)
 					{
 					case ShakingForce.High:
-						isAvailable = (value.Item3.HasValue ? true : false);
+						isAvailable = value.Item3.HasValue;
 						break;
 					case ShakingForce.Medium:
-						isAvailable = (value.Item2.HasValue ? true : false);
+						isAvailable = value.Item2.HasValue;
 						break;
 					case ShakingForce.Low:
-						isAvailable = (value.Item1.HasValue ? true : false);
+						isAvailable = value.Item1.HasValue;
 						break;
 					default:
 						isAvailable = false;
@@ -104,7 +99,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 			return list;
 		}
 
-		private static bool GetShakeAmplitudes(int numberOfWells, int frequencyRPM, out int? low, out int? medium, out int? high)
+		private static bool GetShakeAmplitudes(int numberOfWells, int frequencyRPM, out int? high, out int? medium, out int? low)
 		{
 			high = null;
 			medium = null;
@@ -113,9 +108,9 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 			// The null check covers well counts that have no table.
 			if (frequencesAndAmplitudes != null && frequencesAndAmplitudes.TryGetValue(frequencyRPM, out var value))
 			{
-				high = value.Item1;
+				low = value.Item1;
 				medium = value.Item2;
-				low = value.Item3;
+				high = value.Item3;
 				return true;
 			}
 			return false;
@@ -123,7 +118,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 
 		/// <summary>
 		/// Well counts 6, 12 and 24 have their own tables. Any count of 48 or more shares one
-		/// table. Every other count, including 0 or 96 minus nothing like 36, gets null.
+		/// table. Every other count, such as 0 or 36, gets null.
 		/// </summary>
 		private static Dictionary<int, Tuple<int?, int?, int?>> GetFrequencesAndAmplitudes(int numberOfWells)
 		{

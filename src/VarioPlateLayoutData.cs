@@ -1,9 +1,5 @@
-#region
-
 using Brimerel.MIP.Platform.Domain;
 using Brimerel.MIP.Reader.Domain;
-
-#endregion
 
 namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 {

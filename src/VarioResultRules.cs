@@ -1,12 +1,8 @@
-#region
-
 using System;
 using System.Linq;
 using Brimerel.MIP.Platform.Common;
 using Brimerel.MIP.Platform.Domain;
 using Brimerel.MIP.Reader.Domain;
-
-#endregion
 
 namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 {
@@ -22,7 +18,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 		/// </summary>
 		public override bool GetPointCountAndDistance(Guid plateId, Guid stepId, out uint wellDiameterPointCount, out uint pointDistance)
 		{
-			MeasurementStep measurementStep = base.CurrentSession.Protocol.ProtocolSteps.FirstOrDefault((ProtocolStep x) => x.Id == stepId) as MeasurementStep;
+			MeasurementStep measurementStep = base.CurrentSession.Protocol.ProtocolSteps.FirstOrDefault(x => x.Id == stepId) as MeasurementStep;
 			if (measurementStep == null)
 			{
 				wellDiameterPointCount = 1u;
@@ -43,7 +39,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 				if (plateAdapter != null)
 				{
 					// Single throws if no plate, or more than one plate, has this id.
-					PlateTemplate plateTemplate = base.CurrentSession.PlateLayout.Plates.Single((Plate p) => p.Id == plateId).PlateTemplate;
+					PlateTemplate plateTemplate = base.CurrentSession.PlateLayout.Plates.Single(p => p.Id == plateId).PlateTemplate;
 					// All lengths, including the two fixed millimetre values, are converted to
 					// instrument units before the distance is computed.
 					pointDistance = MultipointDistanceCalculator.GetPointDistance((uint)plateTemplate.WellDiameterPointCount, plateAdapter.TrayZHeight.ConvertMmToInstrumentUnits(), plateTemplate.PhysicalSizeZ.ConvertMmToInstrumentUnits(), plateTemplate.WellDepth.ConvertMmToInstrumentUnits(), plateTemplate.WellBottomDiameter.ConvertMmToInstrumentUnits(), CommonConst.MINIMUM_DISTANCE_TO_BOTTOM_OPTICS_MM.ConvertMmToInstrumentUnits(), CommonConst.MAXIMUM_DISTANCE_TO_BOTTOM_OPTICS_MM.ConvertMmToInstrumentUnits());
@@ -57,8 +53,8 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 			{
 				if (measurementStep is FluorometricMeasurementStep)
 				{
-					PlateTemplate plateTemplate2 = base.CurrentSession.PlateLayout.Plates.Single((Plate p) => p.Id == plateId).PlateTemplate;
-					pointDistance = MultipointDistanceCalculator.CalculatePointDistanceFluorospotEquivalentMeasurement(plateTemplate2.WellBottomDiameter.ConvertMmToInstrumentUnits(), wellDiameterPointCount);
+					PlateTemplate plateTemplate = base.CurrentSession.PlateLayout.Plates.Single(p => p.Id == plateId).PlateTemplate;
+					pointDistance = MultipointDistanceCalculator.CalculatePointDistanceFluorospotEquivalentMeasurement(plateTemplate.WellBottomDiameter.ConvertMmToInstrumentUnits(), wellDiameterPointCount);
 					return true;
 				}
 				throw new Exception("This should be fluorospot euivalent measurement, but it is not any kind of fluorometric step.");
