@@ -93,7 +93,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
 	                return CommonConst.LUMINOMETRIC_FILTER_SAMPLING_TIME_MIN;
             }
 
-            // Step types without a case, such as Dispensing, reach this throw. Callers must not
+            // Step types without a case, such as Dispense, reach this throw. Callers must not
             // ask for limits of non-measurement steps.
             throw new NotImplementedException( "No minimum sampling time defined for this method" );
         }

@@ -64,12 +64,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
             var valid = true;
             if (lagTime > 0)
             {
-                int minimumIntervalAtSamplingTime;
-                int maximumIntervalAtSamplingTime;
-                GetLagTimeLimits(out minimumIntervalAtSamplingTime, out maximumIntervalAtSamplingTime, step);
+                int lagTimeLowerBound;
+                int lagTimeUpperBound;
+                GetLagTimeLimits(out lagTimeLowerBound, out lagTimeUpperBound, step);
                 // A maximum of zero or less means no lag fits the other timing settings of the
                 // step. One combination error is reported instead of a range error.
-                if (maximumIntervalAtSamplingTime <= 0)
+                if (lagTimeUpperBound <= 0)
                 {
                     errors.Add(new ValidationError()
                     {
@@ -85,13 +85,13 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                 {
                     // Too short and too long are checked separately. An inconsistent pair of
                     // limits can therefore report both.
-                    if (minimumIntervalAtSamplingTime > lagTime)
+                    if (lagTimeLowerBound > lagTime)
                     {
                         // Limits are in centiseconds and are multiplied by 10 to get milliseconds
                         // for the TimeSpan. For example, 150 cs becomes 1500 ms and is shown as
                         // "00:00:01.5". Negative limits are clamped to zero, so the TimeSpan is
                         // never negative.
-                        var value = Math.Max(minimumIntervalAtSamplingTime * 10, 0);
+                        var value = Math.Max(lagTimeLowerBound * 10, 0);
                         TimeSpan ts = new TimeSpan(0, 0, 0, 0, value);
                         errors.Add(new ValidationError()
                         {
@@ -103,9 +103,9 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
                         });
                         valid = false;
                     }
-                    if (maximumIntervalAtSamplingTime < lagTime)
+                    if (lagTimeUpperBound < lagTime)
                     {
-                        var value = Math.Max(maximumIntervalAtSamplingTime * 10, 0);
+                        var value = Math.Max(lagTimeUpperBound * 10, 0);
                         TimeSpan ts = new TimeSpan(0, 0, 0, 0, value);
                         errors.Add(new ValidationError()
                         {
